@@ -15,12 +15,45 @@ namespace Lorlato.Files
         public const int Size = 14;
 
         /// <summary>
+        /// The length of a serialized <see cref="DateTime" />, as the block vector headers name it.
+        /// </summary>
+        public const int ByteLength = Size;
+
+        /// <summary>
+        /// The length of a serialized <see cref="DateTime" />, as the block vector metadata names it.
+        /// </summary>
+        public const int SpecifiedKindBinaryLength = Size;
+
+        /// <summary>
+        /// Serializes year, month, day, hour, minute, second and millisecond as seven 16-bit fields in host byte order;
+        /// the inverse of <see cref="DeserializeDateTime" />.
+        /// </summary>
+        /// <param name="aDateTime">The <see cref="DateTime" /> to serialize.</param>
+        /// <returns>A byte buffer of length <see cref="Size" />.</returns>
+        unsafe public static byte[] SerializeDateTime(DateTime aDateTime)
+        {
+            var aResult = new byte[Size];
+            fixed (byte* aWindow = aResult)
+            {
+                var aCast = (short*)aWindow;
+                aCast[0] = (short)aDateTime.Year;
+                aCast[1] = (short)aDateTime.Month;
+                aCast[2] = (short)aDateTime.Day;
+                aCast[3] = (short)aDateTime.Hour;
+                aCast[4] = (short)aDateTime.Minute;
+                aCast[5] = (short)aDateTime.Second;
+                aCast[6] = (short)aDateTime.Millisecond;
+            }
+            return aResult;
+        }
+
+        /// <summary>
         /// Given serialized year, month, day, hour, minute, second and millisecond values, we construct a DateTime.
         /// </summary>
         /// <param name="aDateTime">A byte buffer of length <see cref="Size" />.</param>
         /// <param name="aOffset">The position in <paramref name="aDateTime" /> to start deserializing from.</param>
         /// <returns></returns>
-        unsafe public static DateTime DeserializeDateTime(byte[] aDateTime, int aOffset=0)
+        unsafe public static DateTime DeserializeDateTime(this byte[] aDateTime, int aOffset=0)
         {
             // Size is 14 bytes, which is seven 16-bit fields starting at the offset.
             Serdes.VerifyCanActOn(aDateTime, aOffset, Size);

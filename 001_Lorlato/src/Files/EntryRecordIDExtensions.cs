@@ -34,7 +34,7 @@ namespace Lorlato.Files
                     )
             },
             {
-                EntryRecordID.ElectrodeBlockSpikes,
+                EntryRecordID.NotesArray,
                 new Info(
                         typeof(NotesArray),
                         (aFileProblems, aSource, aOffset, aLength, aFileInfo, aStart) =>
@@ -48,7 +48,7 @@ namespace Lorlato.Files
                     )
             },
             {
-                EntryRecordID.ElectrodeMapping,
+                EntryRecordID.ChannelArray,
                 new Info(
                         typeof(ChannelMappingEntry),
                         (aFileProblems, aSource, aOffset, aLength, aFileInfo, aStart) =>

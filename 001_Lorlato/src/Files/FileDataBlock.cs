@@ -20,6 +20,13 @@ namespace Lorlato.Files
         public const long UnknownStart = -1;
 
         /// <summary>
+        /// Byte lengths of the fields that serializers step over.
+        /// </summary>
+        protected const int LengthOfAUInt16 = sizeof(ushort);
+        protected const int LengthOfAnInt32 = sizeof(int);
+        protected const int LengthOfAnInt64 = sizeof(long);
+
+        /// <summary>
         /// The <see cref="System.IO.FileInfo" /> that is the source file containing <see cref="Start" /> with <see cref="Length" /> bytes " consumed by" this block.
         /// 
         /// Equals null if unknown.

@@ -52,4 +52,14 @@ namespace Lorlato.Files {
       return !(aOffset < 0 || aOffset + aSize > aTarget.Length);
     }
   }
+
+  /// <summary>
+  /// The byte-array bounds check of <see cref="Serdes" />, called as an extension method.
+  /// </summary>
+  public static class SerdesExtensions {
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void VerifyCanActOn(this byte[] aTarget, long aOffset, long aSize) {
+      Serdes.VerifyCanActOn(aTarget, aOffset, aSize);
+    }
+  }
 }

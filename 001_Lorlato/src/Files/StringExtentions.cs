@@ -32,7 +32,7 @@ namespace Lorlato.Files {
       return (int)(iteratableOffset - aOffset);
     }
 
-    public static unsafe string Deserialize(byte[] aTarget, int aOffset = 0) {
+    public static unsafe string Deserialize(this byte[] aTarget, int aOffset = 0) {
       Serdes.VerifyCanActOn(aTarget, aOffset, sizeof(int));
       fixed (byte* fBytes = aTarget) {
         int      iteratableOffset = aOffset;
@@ -51,7 +51,7 @@ namespace Lorlato.Files {
     /// Same layout as Deserialize, but bad bounds or a negative length return false with aOut null
     /// instead of throwing.
     /// </summary>
-    public static unsafe bool TryDeserialize(byte[] aTarget, out string aOut, int aOffset = 0) {
+    public static unsafe bool TryDeserialize(this byte[] aTarget, out string aOut, int aOffset = 0) {
       aOut = null;
       if (!Serdes.CheckCanActOn(aTarget, aOffset, sizeof(int))) {
         return false;
@@ -84,6 +84,13 @@ namespace Lorlato.Files {
       }
 
       return end;
+    }
+
+    /// <summary>
+    /// Writes the tick count as 8 bytes in machine byte order; the inverse of DeserializeTimeSpan.
+    /// </summary>
+    public static byte[] SerializeTimeSpan(TimeSpan aTimeSpan) {
+      return BitConverter.GetBytes(aTimeSpan.Ticks);
     }
   }
 }

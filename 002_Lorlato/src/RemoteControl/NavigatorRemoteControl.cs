@@ -315,9 +315,8 @@ namespace Lorlato.RemoteControl
                 // The whole body is buffered in memory before anything is written.
                 var bytes = response.Content.ReadAsByteArrayAsync().Result;
                 var file = new FileInfo( filePath );
-                // OpenWrite does not truncate. If an existing file is longer than the download,
-                // its old trailing bytes remain after the new content.
-                using ( var openStream = file.OpenWrite() )
+                // Create truncates an existing file, so no old trailing bytes remain.
+                using ( var openStream = file.Open( FileMode.Create , FileAccess.Write ) )
                 {
                     openStream.Write( bytes , 0 , bytes.Length );
                     openStream.Flush();
@@ -395,8 +394,8 @@ namespace Lorlato.RemoteControl
         private void SetIsRecording( bool aIsRecording )
         {
             var recordingStatus = new RecordingStatus();
-            // Stopping sends Ready, which the server reads as the end of recording.
-            recordingStatus.RecordingState = aIsRecording ? RecordingState.Recording : RecordingState.Ready;
+            // Stopping sends Stopped, which the server reads as the end of recording.
+            recordingStatus.RecordingState = aIsRecording ? RecordingState.Recording : RecordingState.Stopped;
             mrProtobufHelper.SendPutProtobufAsync( "/axis/playcontrols/buttons/record" , recordingStatus ).Result.CheckErrorResponse().Dispose();
         }
 
@@ -786,9 +785,8 @@ namespace Lorlato.RemoteControl
             {
                 var bytes = response.Content.ReadAsByteArrayAsync().Result;
                 var file = new FileInfo( filePath );
-                // OpenWrite does not truncate. If an existing file is longer than the download,
-                // its old trailing bytes remain after the new content.
-                using ( var openStream = file.OpenWrite() )
+                // Create truncates an existing file, so no old trailing bytes remain.
+                using ( var openStream = file.Open( FileMode.Create , FileAccess.Write ) )
                 {
                     openStream.Write( bytes , 0 , bytes.Length );
                     openStream.Flush();

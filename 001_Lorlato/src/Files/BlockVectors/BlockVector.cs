@@ -1,4 +1,3 @@
-using Lorlato.NaCl.Waveforms;
 using Lorlato.Files.Entries;
 using Lorlato.NaCl.Channels;
 using System;
@@ -16,10 +15,9 @@ namespace Lorlato.Files.BlockVectors {
             var vMeta = aBlockVector.Metadata;
             // Payload bytes per block, without the per-block header.
             var vBlockSize = vMeta.GetBlockSize() - vMeta.BlockHeaderSize;
-            // Integer division drops any partial trailing block, and the block count is multiplied
-            // by SamplesPerBlock twice.
+            // Integer division drops any partial trailing block.
             var vNumberOfSamples = (ulong)(((long) aBlockVector.DataRegion.Length) / vBlockSize
-                * vMeta.SamplesPerBlock * vMeta.SamplesPerBlock);
+                * vMeta.SamplesPerBlock);
             return vNumberOfSamples / vMeta.SamplingFrequency;
         }
 

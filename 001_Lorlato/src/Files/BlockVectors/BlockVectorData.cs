@@ -49,6 +49,12 @@ namespace Lorlato.Files.BlockVectors {
         /// <summary>
         /// Used as the length of a region still being appended, which is 2^56 - 1.
         /// </summary>
+        /// <summary>
+        /// Ends appending to this entry in its open file: the entry's record takes the length written so far.
+        /// </summary>
+        /// <returns>The entry with its final length.</returns>
+        public BlockVectorData CompleteAppends() => LorlatoFile.CompleteAppends(this);
+
         public const long AppendingLength = 72057594037927935L; // Maximum Possible Length
     }
 }

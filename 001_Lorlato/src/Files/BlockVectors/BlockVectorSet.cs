@@ -69,7 +69,7 @@ namespace Lorlato.Files.BlockVectors
                 BlockVectorHeaderExtension?.VersionMajor ?? 0,
                 BlockVectorHeaderExtension?.VersionMinor ?? 0,
                 BlockVectorHeaderExtension?.DataType ?? BlockVectorDataType.ContinuousFile,
-                SampleType.Int16,
+                SampleType.Short,
                 BlockVectorHeaderExtension?.Name ?? string.Empty,
                 BlockVectorHeaderExtension?.Description ?? string.Empty,
                 BlockVectorHeader.SamplingFrequency,

@@ -60,7 +60,7 @@ namespace Lorlato.Files.BlockVectors
         /// that follows it.
         /// </summary>
         internal CombinedBlockVectorHeaderEntry(BlockVectorMetadata aHeader, [CanBeNull] FileInfo aSourceFile = null, Int64 aStart = -1)
-            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.BlockVectorHeader, aHeader.Size + aHeader.VectorHeaderSize))
+            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.CombinedBlockVectorHeader, aHeader.Size + aHeader.VectorHeaderSize))
         {
             mrHeader = aHeader;
         }

@@ -25,7 +25,7 @@ namespace Lorlato.Files.Entries
         }
 
         private ChannelMappingEntry(BasicChannelArray aBasicChannelArray, FileInfo aSourceFile = null, long aStart = -1)
-            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.ChannelMapping, aBasicChannelArray.Size))
+            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.ChannelArray, aBasicChannelArray.Size))
         {
             mrBasicChannelArray = aBasicChannelArray;
         }

@@ -16,7 +16,7 @@ namespace Lorlato.Files.Entries
         #region Constructor
 
         public NotesArray(Notes[] aNotes, FileInfo aSourceFile = null, long aStart = -1)
-            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.Notes, aNotes.Length * Notes.Size))
+            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.NotesArray, aNotes.Length * Notes.Size))
         {
             mrNotesArray = new List<Notes>(aNotes);
             mrNotesArray.Sort();

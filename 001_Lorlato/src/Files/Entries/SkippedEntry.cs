@@ -9,7 +9,7 @@ namespace Lorlato.Files.Entries
     public class SkippedEntry : Entry
     {
         public SkippedEntry(FileInfo aSourceFile, long aStart, long aLength)
-            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.UnknownEntry, aLength))
+            : base(aSourceFile, aStart, new EntryRecord(EntryRecordID.Skip, aLength))
         {
 
         }

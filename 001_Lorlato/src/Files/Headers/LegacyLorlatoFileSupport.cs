@@ -62,15 +62,15 @@ namespace Lorlato.Files.Headers
                     new EntryRecord(EntryRecordID.NotesArray, 600),
                     new EntryRecord(EntryRecordID.Skip, lHeaderGapLength),
                     new EntryRecord(EntryRecordID.BlockVectorHeader, 64),
-                    new EntryRecord(EntryRecordID.ChannelMappingVector, lRawChannelVectorSize),
+                    new EntryRecord(EntryRecordID.ChannelArray, lRawChannelVectorSize),
                     new EntryRecord(EntryRecordID.Skip, lChannelGapLength),
                     new EntryRecord(EntryRecordID.BlockVectorData, lDataLength),
-                    new EntryRecord(EntryRecordID.EndOfArray, 0)
+                    new EntryRecord(EntryRecordID.Terminate, 0)
                 };
             }
             else
             {
-                lEntries = new EntryRecord[] { new EntryRecord(EntryRecordID.EndOfArray, 0) };
+                lEntries = new EntryRecord[] { new EntryRecord(EntryRecordID.Terminate, 0) };
             }
 
             //create a header.
@@ -84,7 +84,7 @@ namespace Lorlato.Files.Headers
             //clear out the rest
             for (int i = lEntryCount; i < LorlatoFileHeader.EntryCapacity; i++)
             {
-                aHeader.EntryRecords[i] = new EntryRecord(EntryRecordID.EndOfArray, 0);
+                aHeader.EntryRecords[i] = new EntryRecord(EntryRecordID.Terminate, 0);
             }
 
             // The buffer is 984 bytes, the size of the whole entry area, so 123 records at 8 bytes

@@ -77,7 +77,7 @@ namespace Lorlato.Files.Headers
             var lExtraEntries = new System.Collections.Generic.Queue<EntryRecord>(aEntryRecords);
             // The end marker is queued after the caller's records, so it lands in whichever header
             // holds the last entry.
-            lExtraEntries.Enqueue(new EntryRecord(EntryRecordID.EndOfArray, 0));
+            lExtraEntries.Enqueue(new EntryRecord(EntryRecordID.Terminate, 0));
 
             var lSubHeaders = new System.Collections.Generic.List<SubHeader>();
 

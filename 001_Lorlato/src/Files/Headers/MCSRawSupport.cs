@@ -154,7 +154,7 @@ namespace Lorlato.Files.Headers
             {
                 //both rate and gain found
                 var lNote = new Notes(
-                    new Tuple<NotesField, string>[] { new Tuple<NotesField, string>(NotesField.SourceInfo, "MCS Raw File Converted from :" + mcRecFileAsSource) }
+                    new Tuple<NotesField, string>[] { new Tuple<NotesField, string>(NotesField.Description, "MCS Raw File Converted from :" + mcRecFileAsSource) }
                 );
 
                 var lNotesArray = new NotesArray(new Notes[] { lNote }, aSource, LorlatoFileHeader.NullNotesStart);

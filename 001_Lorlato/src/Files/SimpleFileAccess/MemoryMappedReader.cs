@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO.MemoryMappedFiles;
 using Lorlato.Files.BlockVectors;
 
@@ -65,6 +66,25 @@ namespace Lorlato.Files.SimpleFileAccess
                     Accessor.SafeMemoryMappedViewHandle.ReleasePointer();
                 }
 
+            }
+
+            return _result;
+        }
+
+        /// <summary>
+        /// Loads every channel over the range, then keeps the selected channels' rows in the order asked.
+        /// </summary>
+        protected override double[,] LoadSelection(long aStartSample, long aStopSample, IList<int> aSelection)
+        {
+            var _all = LoadAll(aStartSample, aStopSample);
+            var _sampleCount = _all.GetLength(1);
+            var _result = new double[aSelection.Count, _sampleCount];
+            for (var _row = 0; _row < aSelection.Count; _row++)
+            {
+                for (var _sample = 0; _sample < _sampleCount; _sample++)
+                {
+                    _result[_row, _sample] = _all[aSelection[_row], _sample];
+                }
             }
 
             return _result;

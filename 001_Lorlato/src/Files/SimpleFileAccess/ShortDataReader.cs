@@ -1,3 +1,4 @@
+using System;
 using System.IO.MemoryMappedFiles;
 using Lorlato.Files.BlockVectors;
 
@@ -14,5 +15,16 @@ namespace Lorlato.Files.SimpleFileAccess
         /// Each channel sample takes 2 bytes.
         /// </summary>
         protected override int DataUnitSize => sizeof(short);
+
+        /// <summary>
+        /// Each channel's sample of the row, scaled by the vector's voltage scale.
+        /// </summary>
+        protected override void ProcessColumn(byte[] aReadBuffer, double[,] aOutput, long aColumn)
+        {
+            for (var _channel = 0; _channel < aOutput.GetLength(0); _channel++)
+            {
+                aOutput[_channel, aColumn] = BitConverter.ToInt16(aReadBuffer, _channel * DataUnitSize) * mrBlockVector.Metadata.VoltageScale;
+            }
+        }
     }
 }

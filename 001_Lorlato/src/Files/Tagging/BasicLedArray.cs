@@ -88,7 +88,7 @@ namespace Lorlato.Files.Tagging {
         uint ledArrayId      = *(uint*) (pTarget + iteratableOffset);
         iteratableOffset += sizeof(uint);
 
-        var plateType   = (PlateType) *(uint*) (pTarget + iteratableOffset);
+        var plateType   = (Lorlato.NaCl.Electrodes.PlateType) (*(uint*) (pTarget + iteratableOffset));
         iteratableOffset += sizeof(uint);
 
         int numLedPositions = *(int*) (pTarget + iteratableOffset);

@@ -116,6 +116,38 @@ namespace Lorlato.Files.Tagging
             }
         }
 
+        /// <summary>
+        /// Reads the event block (frequency, start sample, duration) and hands the rest on to the
+        /// deserializer of the event kind. An unknown kind gives null.
+        /// </summary>
+        internal static unsafe TagEntry Deserialize(TagType aType, DateTime aCreationDate, Guid aGuid, int aRevisionNumber, byte[] aTarget, int aOffset = 0, int aLength = -1, FileInfo aSource = null, long aStart = -1)
+        {
+            Serdes.VerifyCanActOn(aTarget, aOffset, mcLocalSize);
+            double lFrequency;
+            long lEventTimeSample, lDuration;
+            fixed (byte* bufferPointer = aTarget)
+            {
+                lFrequency       = *(double*)(bufferPointer + aOffset);
+                lEventTimeSample = *(long*)(bufferPointer + aOffset + sizeof(double));
+                lDuration        = *(long*)(bufferPointer + aOffset + sizeof(double) + sizeof(long));
+            }
+            var lOffset = aOffset + mcLocalSize;
+            switch (aType)
+            {
+                case TagType.UserAnnotation:
+                case TagType.SystemAnnotation:
+                    return LocationEventTagEntry.Deserialize(aType, aCreationDate, aGuid, aRevisionNumber, lFrequency, lEventTimeSample, lDuration, aTarget, lOffset, aSource, aStart);
+                case TagType.DoseEvent:
+                    return LocationListEventTagEntry.Deserialize(aType, aCreationDate, aGuid, aRevisionNumber, lFrequency, lEventTimeSample, lDuration, aTarget, lOffset, aSource, aStart);
+                case TagType.DataLossEvent:
+                    return DataLossEventTagEntry.Deserialize(aCreationDate, aGuid, aRevisionNumber, lFrequency, lEventTimeSample, lDuration, aTarget, lOffset, aSource, aStart);
+                case TagType.StimulationEvent:
+                    return StimulationEventTagEntry.Deserialize(aCreationDate, aGuid, aRevisionNumber, lFrequency, lEventTimeSample, lDuration, aTarget, lOffset, aSource, aStart);
+                default:
+                    return null;
+            }
+        }
+
         #endregion
     }
 }

@@ -39,7 +39,7 @@ namespace Lorlato.Files.Tagging
         /// Constructor for the common case where we dont want to specify a createion date
         /// </summary>
         public KeyValuePairTagEntry(string aKey, string aValue, Guid? aTagGuid, int aRevisionNumber = 0, FileInfo aFileInfo = null, long aStart = 0)
-            : this(aKey, aValue, TagType.KeyValuePairEvent, DateTime.Now, aTagGuid, aRevisionNumber, aFileInfo, aStart)
+            : this(aKey, aValue, TagType.StringDictonaryKeyValuePair, DateTime.Now, aTagGuid, aRevisionNumber, aFileInfo, aStart)
         {
         }
 

@@ -75,8 +75,8 @@ namespace Lorlato.Files.Tagging
                 // has to allow for that.
                 switch (aType)
                 {
-                    case TagType.StartTriggerAnnotationEvent:
-                    case TagType.EndTriggerAnnotationEvent:
+                    case TagType.UserAnnotation:
+                    case TagType.SystemAnnotation:
                         return AnnotationTagEntry.Deserialize(aType, aCreationDate, aGuid, aRevisionNumber, aFrequency, aEventTimeSample, aDuration, location, aTarget, lOffset, aSource, aStart);
                 };
                 return null;

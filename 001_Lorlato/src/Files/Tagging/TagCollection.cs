@@ -1,9 +1,3 @@
-using Lorlato.Data.Concepts;
-using Lorlato.Files.DataModels;
-using Lorlato.Files.Lockable;
-using NeuroPlane.Data.TagEntry;
-using NeuroPlane.Data.TagEntry.LeapInduction;
-using NeuroPlane.Data.TagEntry.StimEvents;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -460,7 +454,7 @@ namespace Lorlato.Files.Tagging
         /// Presents the key/value tags as a string dictionary; the map from key to tag guid is
         /// rebuilt from entries as they are added or deleted.
         /// </summary>
-        class StringDictonary: SingleTypeTagCollection<KeyValuePairTagEntry>, IStringTagDictionary
+        class StringDictonary: SingleTypeTagCollection<KeyValuePairTagEntry>, IStringTagDictionary, IReadOnlyDictionary<string, string>
         {
             public StringDictonary(LorlatoFile aSource, object aLock) : base(aSource, aLock)
             {

@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Lorlato.Files.Entries;
-using Axon.Bindings;
 using Lorlato.NaCl.Channels;
 using Lorlato.NaCl.Electrodes;
 using System.IO;
-using Lorlato.NaCl.Files.Tagging.StimulationTargets;
-using Axon.Bindings.Communication.UniFFT.Output.LOADED_2023_08_27.Types.Device.Offsets;
-using Lorlato.NaCl.Instruments;
 using System.Collections;
-using Lorlato.Files.Elements;
-using Buffer = Lorlato.Files.Elements.Buffer;
 
 namespace Lorlato.Files.Tagging
 {
@@ -34,7 +28,7 @@ namespace Lorlato.Files.Tagging
                                 FileInfo? aFileInfo = null,
                                 long aStart = 0,
                                 long aChildTagSize = 0)
-      : base(aFileInfo, aStart, new EntryRecord(EntryRecordID.TagEntry, aChildTagSize + mcMinSize))
+      : base(aFileInfo, aStart, new EntryRecord(EntryRecordID.Tag, aChildTagSize + mcMinSize))
     {
       //NOTE: it is extremely important that when saving DateTime Information
       //      we round to match the serialization scheme
@@ -66,19 +60,19 @@ namespace Lorlato.Files.Tagging
     /// </summary>
     private static readonly Dictionary<TagType, Deserializer> msrDeserializers = new Dictionary<TagType, Deserializer>
     {
-      {TagType.Location, LocationTagEntry.Deserialize},
+      {TagType.WellTreatment, LocationTagEntry.Deserialize},
       {TagType.StimulationChannelGroup, StimulationChannelGroupTagEntry.Deserialize},
       {TagType.StimulationWaveform, StimulationWaveformTagEntry.Deserialize},
-      {TagType.PublicEvent, EventTagEntry.Deserialize},
-      {TagType.InternalEvent, EventTagEntry.Deserialize},
-      {TagType.InternalChamberEvent, EventTagEntry.Deserialize},
-      {TagType.ExternalEvent, EventTagEntry.Deserialize},
-      {TagType.LeapInduction, LeapInductionTagEntry.Deserialize},
-      {TagType.DeviceCalibration, DeviceCalibrationTagEntry.Deserialize},
+      {TagType.UserAnnotation, EventTagEntry.Deserialize},
+      {TagType.SystemAnnotation, EventTagEntry.Deserialize},
+      {TagType.DataLossEvent, EventTagEntry.Deserialize},
+      {TagType.StimulationEvent, EventTagEntry.Deserialize},
+      {TagType.LeapInductionEvent, LeapInductionTagEntry.Deserialize},
+      {TagType.NeurofaceCalibration, DeviceCalibrationTagEntry.Deserialize},
       {TagType.StimulationLedGroup, StimulationLedGroupTagEntry.Deserialize},
-      {TagType.WatchDogEvent, EventTagEntry.Deserialize},
+      {TagType.DoseEvent, EventTagEntry.Deserialize},
       {TagType.ViabilityImpedanceEvent, ViabilityImpedanceTagEntry.Deserialize},
-      {TagType.KeyValuePair, KeyValuePairTagEntry.Deserialize},
+      {TagType.StringDictonaryKeyValuePair, KeyValuePairTagEntry.Deserialize},
     };
 
     /// <summary>

@@ -5,12 +5,6 @@ using System.Linq;
 using Lorlato.NaCl.Channels;
 using Lorlato.NaCl.Electrodes;
 using System.Numerics;
-using Lorlato.NaCl.Files.Tagging.StimulationTargets;
-using Axon.Bindings.Communication.UniFFT.Output.LOADED_2023_08_27.Types.Device.Offsets;
-using Axon.Bindings.Communication.UniFFT.Output.LOADED_2023_08_27.Types.MetaData.Tags.ViabilityImpedance;
-using Axon.Bindings.Communication.UniFFT.Output.LOADED_2023_08_27.Types.MetaData.Tags.ViabilityImpedance.VersionNumber;
-using Lorlato.NaCl.Instruments;
-using Lorlato.NaCl.Vendors;
 
 
 namespace Lorlato.Files.Tagging

@@ -73,7 +73,7 @@ namespace Lorlato.Files.Tagging
 		                           , FileInfo      aFileInfo       = null
 		                           , long          aStart          = -1
 		                           )
-		: base(aLocation, TagType.TreatmentWell, aCreatedDate, aLocation.Well.ToGuid(), aRevisionNumber, SizeOfMembers(aTreatmentWhat, aAdditionalInfo, aTreatmentHowMuchBaseUnit), aFileInfo, aStart)
+		: base(aLocation, TagType.WellTreatment, aCreatedDate, aLocation.Well.ToGuid(), aRevisionNumber, SizeOfMembers(aTreatmentWhat, aAdditionalInfo, aTreatmentHowMuchBaseUnit), aFileInfo, aStart)
 		{
 			WellType                    = aWellType;
 

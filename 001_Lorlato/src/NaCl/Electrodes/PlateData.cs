@@ -70,11 +70,11 @@ namespace Lorlato.NaCl.Electrodes
 
         internal string GenerateGuiString(PlateType aType)
         {
-            if (MappingType == MappingType.Virtual)
+            if (MappingType == MappingType.Logical)
             {
                 // A virtual plate with no type gets an empty name, and so an empty marketing name
                 // as well.
-                if (aType == PlateType.None) { return string.Empty; }
+                if (aType == PlateType.Empty) { return string.Empty; }
                 if (PlateAvailability.HasFlag(PlateAvailability.MaestroPro)) { return "Smart Plate - Pro"; }
                 if (PlateAvailability.HasFlag(PlateAvailability.MaestroEdge)) { return "Smart Plate - Edge"; }
                 return "Smart Plate";
@@ -126,14 +126,14 @@ namespace Lorlato.NaCl.Electrodes
 
             var result = Dimensions.NumberOfWells.CompareTo(that.Dimensions.NumberOfWells);
 
-            if (MappingType == MappingType.Virtual)
+            if (MappingType == MappingType.Logical)
             {
-                if (that.MappingType == MappingType.Virtual)
+                if (that.MappingType == MappingType.Logical)
                     return result;
 
                 return -1;
             }
-            if (that.MappingType == MappingType.Virtual)
+            if (that.MappingType == MappingType.Logical)
                 return 1;
 
             if (that.IsCircuit)

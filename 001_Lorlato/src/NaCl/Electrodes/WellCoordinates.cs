@@ -123,9 +123,8 @@ namespace Lorlato.NaCl.Electrodes
 
         public static explicit operator ElectrodePosition(WellCoordinates aWellCoordinates)
         {
-            // ElectrodePosition is built from row then column, reusing the well numbers as
-            // electrode numbers.
-            return new ElectrodePosition(aWellCoordinates.Row, aWellCoordinates.Column);
+            // The position covers every electrode of the well.
+            return new ElectrodePosition(aWellCoordinates, ElectrodeCoordinates.All);
         }
 
         public static bool operator ==(WellCoordinates aLhs, WellCoordinates aRhs)

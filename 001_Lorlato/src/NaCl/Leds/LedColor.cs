@@ -28,5 +28,10 @@ public enum LedColor : ushort
     /// <summary>
     ///     Red voltage overlay highlight.
     /// </summary>
-    Red = 0x4
+    Red = 0x4,
+
+    /// <summary>
+    ///     Yellow voltage overlay highlight.
+    /// </summary>
+    Yellow = 0x5
 }

@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Reflection;
 using System.IO;
 using System.Text.RegularExpressions;
+using JetBrains.Annotations;
 
 namespace Lorlato.Core.Measurements
 {

@@ -10,7 +10,7 @@ namespace Lorlato.Core.Measurements // ReSharper disable once CheckNamespace
 	/// Added because we have several places where we want to pass measured values around without
 	/// having to worry about the generic type paramter.
 	/// </remarks>
-	public interface IMeasurement : IComparable, IFormattable
+	public partial interface IMeasurement : IComparable, IFormattable
 	{
 		/// <summary>
 		/// Tests if measurement is greater than another measurement.

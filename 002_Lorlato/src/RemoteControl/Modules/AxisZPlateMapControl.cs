@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net.Http;
 using Lorlato.AxisZ.RemoteControl.API.Common;
 using Lorlato.Files;
@@ -26,6 +27,14 @@ namespace Lorlato.RemoteControl.Modules
 			using (HttpResponseMessage response = this.mrJsonHelper.SendPutAsync(AxisZResources.SelectedPlateMap, plateMapFilePath).Result)
 			{
 				response.CheckErrorResponse();
+			}
+		}
+
+		public void GetPlateMapFile(string filePath)
+		{
+			using (HttpResponseMessage response = this.mrHttpClient.GetAsync(AxisZResources.SelectedPlateMap).Result.CheckErrorResponse())
+			{
+				File.WriteAllBytes(filePath, response.Content.ReadAsByteArrayAsync().Result);
 			}
 		}
 	}

@@ -65,25 +65,25 @@ namespace Lorlato.Files.Electrodes.Plates
       {
         for (byte wellRow = 1; wellRow <= WellRows; wellRow++)
         {
-          var wellCoordinates = new WellCoordinates(wellRow: wellRow, wellCol: wellCol);
+          var wellCoordinates = new WellCoordinates(aWellRow: wellRow, aWellColumn: wellCol);
 
           mapping.Add(wellCoordinates, new WellGeometry(
-            position: wellCoordinates,
-            diameter: wellIndex * 0.001, // 1mm each. Set here to match old Maestro data
-            volume: 0d,
-            cx: double.NaN,
-            cy: double.NaN,
+            aWellCoordinates: wellCoordinates,
+            aXPosition: wellIndex * 0.001, // 1mm each. Set here to match old Maestro data
+            aYPosition: 0d,
+            aSubstrateRadius: double.NaN,
+            aWellRadius: double.NaN,
             Lorlato.NaCl.Electrodes.Plates.LinearSingleWell64.BuildElectrodeGeometrys(wellCoordinates)));
         }
       }
 
       return new PlateDimensions
       (
-        numWellCols: WellCols,
-        numWellRows: WellRows,
-        numElecRows: ElecRows,
-        numElecCols: ElecCols,
-        wellGeometries: new ReadOnlyDictionary<WellCoordinates, WellGeometry>(mapping)
+        aWellColumns: WellCols,
+        aWellRows: WellRows,
+        aElectrodeColumns: ElecCols,
+        aElectrodeRows: ElecRows,
+        aWellGeometry: new ReadOnlyDictionary<WellCoordinates, WellGeometry>(mapping)
       );
     }
   }

@@ -11,13 +11,13 @@ namespace Lorlato.Files.Electrodes.Plates
             // also changes this plate; the Lumos modification and extension are the only
             // differences.
             PlateData = new PlateData(
-                plateType: PlateType.NinetySixWellLumos,
-                mappings: NinetySixWellTransparent.PlateData.Mappings,
-                plateDimensions: NinetySixWellTransparent.PlateData.Dimensions,
-                plateAvailability: PlateAvailability.MaestroPro,
-                mappingType: MappingType.Physical, 
-                fileExtension: "M768-tMEA-96OPT",
-                plateMod: PlateMod.Lumos
+                aType: PlateType.NinetySixWellLumos,
+                aMappings: NinetySixWellTransparent.PlateData.Mappings,
+                aDimensions: NinetySixWellTransparent.PlateData.Dimensions,
+                aPlateAvailability: PlateAvailability.MaestroPro,
+                aMappingType: MappingType.Physical, 
+                aPartNumber: "M768-tMEA-96OPT",
+                aMod: PlateMod.Lumos
             );
         }
 

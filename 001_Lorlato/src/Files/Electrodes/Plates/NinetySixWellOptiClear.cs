@@ -10,13 +10,13 @@ namespace Lorlato.Files.Electrodes.Plates
             // Builds fresh mappings and dimensions from the shared 96-well builders once, when the
             // type is first used, rather than sharing another plate's instances.
             PlateData = new PlateData(
-                plateType: PlateType.NinetySixWellOptiClear,
-                mappings: NinetySixWell.BuildNinetySixWell(),
-                plateDimensions: NinetySixWell.BuildPlateDimensions(),
-                plateAvailability: PlateAvailability.MaestroPro,
-                mappingType: MappingType.Physical, 
-                fileExtension: "OPT-96",
-                plateMod: PlateMod.Optical
+                aType: PlateType.NinetySixWellOptiClear,
+                aMappings: NinetySixWell.BuildNinetySixWell(),
+                aDimensions: NinetySixWell.BuildPlateDimensions(),
+                aPlateAvailability: PlateAvailability.MaestroPro,
+                aMappingType: MappingType.Physical, 
+                aPartNumber: "OPT-96",
+                aMod: PlateMod.Optical
             );
         }
 

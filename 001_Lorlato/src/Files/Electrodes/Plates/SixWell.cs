@@ -46,14 +46,14 @@ namespace Lorlato.Files.Electrodes.Plates
         static SixWell()
         {
             PlateData = new PlateData(
-                plateType: PlateType.SixWell,
-                channelMappings: BuildSixWell(),
-                plateDimensions: BuildPlateDimensions(),
-                plateAvailability: PlateAvailability.MaestroPro | PlateAvailability.MaestroEdge,
-                mappingType: MappingType.Physical,
-                supplyLotNumber: "M384-tMEA-6",
-                plateMod: PlateMod.Transparent,
-                musMapFilepath: null);
+                aType: PlateType.SixWell,
+                aMappings: BuildSixWell(),
+                aDimensions: BuildPlateDimensions(),
+                aPlateAvailability: PlateAvailability.MaestroPro | PlateAvailability.MaestroEdge,
+                aMappingType: MappingType.Physical,
+                aPartNumber: "M384-tMEA-6",
+                aMod: PlateMod.Transparent,
+                aCustomName: null);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using Lorlato.NaCl.Channels;
 using Lorlato.NaCl.Electrodes;
-using Lorlato.NaCl.NaClChannels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -46,7 +46,7 @@ namespace Lorlato.Files.Electrodes.Plates
                     PlateAvailability.MaestroPro | PlateAvailability.MaestroEdge,
                     MappingType.Physical,
                     "M384-tMEA-24",
-                    availableMods: PlateMod.Transparent | PlateMod.EstimPlus);
+                    aMod: PlateMod.Transparent | PlateMod.EstimPlus);
         }
 
         /// <summary>

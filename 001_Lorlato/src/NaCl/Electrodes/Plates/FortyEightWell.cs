@@ -1,10 +1,8 @@
 using System;
 using Lorlato.Files.Electrodes;
-using Lorlato.NaCl.Coordinate;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
-using Lorlato.NaCl.Coordinate;
 using Lorlato.NaCl.Channels;
 
 namespace Lorlato.NaCl.Electrodes.Plates

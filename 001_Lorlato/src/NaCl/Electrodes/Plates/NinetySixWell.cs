@@ -4,8 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Lorlato.Files.Electrodes;
 using Lorlato.NaCl.Channels;
-using Lorlato.NaCl.Device;
-using Lorlato.NaCl.Redop;
 using Double = System.Double;
 using Math = System.Math;
 

@@ -34,11 +34,11 @@ namespace Lorlato.NaCl.Electrodes.Plates {
         /// geometry below.
         /// </summary>
         static P200D30S() {
-            PlateData = new PlateData(Lorlato.Files.PlateType.P200D30S,
+            PlateData = new PlateData(PlateType.P200D30S,
                                       BuildP200D30S(),
                                       BuildPlateDimensions(),
                                       PlateAvailability.None,
-                                      Lorlato.Files.MappingType.Physical,
+                                      MappingType.Physical,
                                       "P200D30S",
                                       Lorlato.Files.Electrodes.PlateMod.Classic);
         }

@@ -2,23 +2,9 @@ using System.ComponentModel;
 using ProtoBuf;
 using Lorlato.Core;
 using Lorlato.Core.Measurements;
-using Lorlato.Core.Tagging;
-using Lorlato.DataFlow.Stimulation;
-using Lorlato.DataFlow.Wells;
-using Lorlato.Files.Recording;
 using Lorlato.Files.Tagging;
-using Lorlato.Remoting;
-using Lorlato.Remoting.Extensions;
 using Lorlato.NaCl;
-using Lorlato.License;
 using Lorlato.NaCl.Electrodes;
-using Lorlato.NaCl.ReaderStatus;
-using Lorlato.NaCl.Instruments;
-using Lorlato.NaCl.Mechanism;
-using Lorlato.NaCl.RecordingState;
-using Lorlato.NaCl.Temperature;
-using Lorlato.NaCl.TissueCulture;
-using Lorlato.NaCl.TissueCulture.GasMixing;
 
 namespace Lorlato.AxisZ.RemoteControl.API.Common
 {
@@ -48,6 +34,7 @@ namespace Lorlato.AxisZ.RemoteControl.API.Common
         public bool IsBaselined { get; set; } = false;
     }
 
+    [ProtoContract]
     public class ConnectedMaestroStatus
     {
         [ProtoMember(1)]
@@ -62,6 +49,7 @@ namespace Lorlato.AxisZ.RemoteControl.API.Common
         public string Path { get; set; }
     }
 
+    [ProtoContract]
     public class MaestroMechanismStatus
     {
         [ProtoMember(1)]

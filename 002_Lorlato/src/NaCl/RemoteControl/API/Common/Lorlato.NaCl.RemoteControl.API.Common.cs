@@ -4,23 +4,10 @@ using System.ComponentModel;
 using ProtoBuf;
 using Lorlato.Core;
 using Lorlato.Core.Measurements;
-using Lorlato.Core.Tagging;
-using Lorlato.DataFlow.Stimulation;
 using Lorlato.DataFlow.Wells;
-using Lorlato.Files.Recording;
 using Lorlato.Files.Tagging;
-using Lorlato.Remoting;
-using Lorlato.Remoting.Extensions;
 using Lorlato.NaCl;
-using Lorlato.License;
 using Lorlato.NaCl.Electrodes;
-using Lorlato.NaCl.ReaderStatus;
-using Lorlato.NaCl.Instruments;
-using Lorlato.NaCl.Mechanism;
-using Lorlato.NaCl.RecordingState;
-using Lorlato.NaCl.Temperature;
-using Lorlato.NaCl.TissueCulture;
-using Lorlato.NaCl.TissueCulture.GasMixing;
 
 namespace Lorlato.NaCl.RemoteControl.API.Common
 {
@@ -481,75 +468,75 @@ namespace Lorlato.NaCl.RemoteControl.API.Common
             switch (aPlateTypeApi)
             {
                 case PlateTypeApi.CytoViewTwelveWell:
-                    return PlateType.CytoView12Well;
+                    return PlateType.TwelveWell;
                 case PlateTypeApi.ClassicFortyEightWell:
-                    return PlateType.Classic48Well;
+                    return PlateType.FortyEightWell;
                 case PlateTypeApi.CytoViewFortyEightWell:
-                    return PlateType.CytoView48Well;
+                    return PlateType.FortyEightWellTransparent;
                 case PlateTypeApi.ClassicNinetySixWell:
-                    return PlateType.Classic96Well;
+                    return PlateType.NinetySixWell;
                 case PlateTypeApi.LumosFortyEightWell:
-                    return PlateType.Lumos48Well;
+                    return PlateType.FortyEightWellLumos;
                 case PlateTypeApi.EStimPlusClassicFortyEightWell:
-                    return PlateType.Estim48PlusClassic;
+                    return PlateType.FortyEightWellEStimPlus;
                 case PlateTypeApi.CytoViewTwentyFourWell:
-                    return PlateType.CytoView24Well;
+                    return PlateType.TwentyFourWell;
                 case PlateTypeApi.CircuitTwentyFourWell:
-                    return PlateType.Circuit24Well;
+                    return PlateType.TwentyFourWellCircuit;
                 case PlateTypeApi.CircuitNinetySixWell:
-                    return PlateType.Circuit96Well;
+                    return PlateType.NinetySixWellCircuit;
                 case PlateTypeApi.CytoViewNinetySixWell:
-                    return PlateType.CytoView96Well;
+                    return PlateType.NinetySixWellTransparent;
                 case PlateTypeApi.EStimPlusClassicNinetySixWell:
-                    return PlateType.Estim96PlusClassic;
+                    return PlateType.NinetySixWellEStimPlus;
                 case PlateTypeApi.ImpedanceV1NinetySixWell:
-                    return PlateType.Impedance96Well;
+                    return PlateType.NinetySixWellImpedance;
                 case PlateTypeApi.CytoViewZNinetySixWell:
-                    return PlateType.CytoViewZ96;
+                    return PlateType.NinetySixWellImpedanceConductiveTech;
                 case PlateTypeApi.CytoViewZThreeEightyFourWell:
-                    return PlateType.CytoViewZ384;
+                    return PlateType.ThreeEightyFourWellImpedance;
                 case PlateTypeApi.CytoViewSixWell:
-                    return PlateType.CytoView6I;
+                    return PlateType.SixWell;
                 case PlateTypeApi.LumosTwentyFourWell:
-                    return PlateType.Lumos24Well;
+                    return PlateType.TwentyFourWellLumos;
                 case PlateTypeApi.LumosNinetySixWell:
-                    return PlateType.Lumos96Well;
+                    return PlateType.NinetySixWellLumos;
                 case PlateTypeApi.CircuitFortyEightWell:
-                    return PlateType.Circuit48Well;
+                    return PlateType.FortyEightWellCircuit;
                 case PlateTypeApi.AccuSpotClassicFortyEightWell:
-                    return PlateType.AccuSpot48Classic;
+                    return PlateType.FortyEightWellAccuSpot;
                 case PlateTypeApi.Artichoke6:
-                    return PlateType.A2_6;
+                    return PlateType.LinearSixWell;
                 case PlateTypeApi.Artichoke12:
-                    return PlateType.A2_12;
+                    return PlateType.LinearTwelveWell;
                 case PlateTypeApi.LinearSingleWell64:
-                    return PlateType.SingleWell64;
+                    return PlateType.LinearSingleWell64;
                 case PlateTypeApi.P200D30S:
                     return PlateType.P200D30S;
                 case PlateTypeApi.ThreeEightyFourWell:
-                    return PlateType.CytoView384;
+                    return PlateType.ThreeEightyFourWell;
                 case PlateTypeApi.TwentyFourWellOptiClear:
-                    return PlateType.Impedance24OptiClear;
+                    return PlateType.TwentyFourWellOptiClear;
                 case PlateTypeApi.FortyEightWellOptiClear:
-                    return PlateType.Impedance48OptiClear;
+                    return PlateType.FortyEightWellOptiClear;
                 case PlateTypeApi.NinetySixWellOptiClear:
-                    return PlateType.Impedance96OptiClear;
+                    return PlateType.NinetySixWellOptiClear;
                 case PlateTypeApi.NetriDuaLinkEdge:
-                    return PlateType.NetriOrganoidDualLinkEdge;
+                    return PlateType.NetriDuaLinkEdge;
                 case PlateTypeApi.NetriDuaLinkPro:
-                    return PlateType.NetriOrganoidDualLinkPro;
+                    return PlateType.NetriDuaLinkPro;
                 case PlateTypeApi.NetriDuaLinkShiftEdge:
-                    return PlateType.NetriOrganoidDualLinkShiftEdge;
+                    return PlateType.NetriDuaLinkShiftEdge;
                 case PlateTypeApi.NetriDuaLinkShiftPro:
-                    return PlateType.NetriOrganoidDualLinkShiftPro;
+                    return PlateType.NetriDuaLinkShiftPro;
                 case PlateTypeApi.NetriTriaLinkEdge:
-                    return PlateType.NetriOrganoidTriaLinkEdge;
+                    return PlateType.NetriTriaLinkEdge;
                 case PlateTypeApi.NetriTriaLinkPro:
-                    return PlateType.NetriOrganoidTriaLinkPro;
+                    return PlateType.NetriTriaLinkPro;
                 case PlateTypeApi.NetriNeoBentoEdge:
-                    return PlateType.NetriNeuroBentoEdge;
+                    return PlateType.NetriNeoBentoEdge;
                 case PlateTypeApi.NetriNeoBentoPro:
-                    return PlateType.NetriNeuroBentoPro;
+                    return PlateType.NetriNeoBentoPro;
                 // Any API value without a case here becomes PlateType.Empty rather than throwing,
                 // so a newly added plate type quietly reads as no plate until it is mapped.
                 default:
@@ -561,75 +548,75 @@ namespace Lorlato.NaCl.RemoteControl.API.Common
         {
             switch (aAxisPlateType)
             {
-                case PlateType.CytoView12Well:
+                case PlateType.TwelveWell:
                     return PlateTypeApi.CytoViewTwelveWell;
-                case PlateType.Classic48Well:
+                case PlateType.FortyEightWell:
                     return PlateTypeApi.ClassicFortyEightWell;
-                case PlateType.CytoView48Well:
+                case PlateType.FortyEightWellTransparent:
                     return PlateTypeApi.CytoViewFortyEightWell;
-                case PlateType.Classic96Well:
+                case PlateType.NinetySixWell:
                     return PlateTypeApi.ClassicNinetySixWell;
-                case PlateType.Lumos48Well:
+                case PlateType.FortyEightWellLumos:
                     return PlateTypeApi.LumosFortyEightWell;
-                case PlateType.Estim48PlusClassic:
+                case PlateType.FortyEightWellEStimPlus:
                     return PlateTypeApi.EStimPlusClassicFortyEightWell;
-                case PlateType.CytoView24Well:
+                case PlateType.TwentyFourWell:
                     return PlateTypeApi.CytoViewTwentyFourWell;
-                case PlateType.Circuit24Well:
+                case PlateType.TwentyFourWellCircuit:
                     return PlateTypeApi.CircuitTwentyFourWell;
-                case PlateType.Circuit96Well:
+                case PlateType.NinetySixWellCircuit:
                     return PlateTypeApi.CircuitNinetySixWell;
-                case PlateType.CytoView96Well:
+                case PlateType.NinetySixWellTransparent:
                     return PlateTypeApi.CytoViewNinetySixWell;
-                case PlateType.Estim96PlusClassic:
+                case PlateType.NinetySixWellEStimPlus:
                     return PlateTypeApi.EStimPlusClassicNinetySixWell;
-                case PlateType.Impedance96Well:
+                case PlateType.NinetySixWellImpedance:
                     return PlateTypeApi.ImpedanceV1NinetySixWell;
-                case PlateType.CytoViewZ96:
+                case PlateType.NinetySixWellImpedanceConductiveTech:
                     return PlateTypeApi.CytoViewZNinetySixWell;
-                case PlateType.CytoViewZ384:
+                case PlateType.ThreeEightyFourWellImpedance:
                     return PlateTypeApi.CytoViewZThreeEightyFourWell;
-                case PlateType.CytoView6I:
+                case PlateType.SixWell:
                     return PlateTypeApi.CytoViewSixWell;
-                case PlateType.Lumos24Well:
+                case PlateType.TwentyFourWellLumos:
                     return PlateTypeApi.LumosTwentyFourWell;
-                case PlateType.Lumos96Well:
+                case PlateType.NinetySixWellLumos:
                     return PlateTypeApi.LumosNinetySixWell;
-                case PlateType.Circuit48Well:
+                case PlateType.FortyEightWellCircuit:
                     return PlateTypeApi.CircuitFortyEightWell;
-                case PlateType.AccuSpot48Classic:
+                case PlateType.FortyEightWellAccuSpot:
                     return PlateTypeApi.AccuSpotClassicFortyEightWell;
-                case PlateType.A2_6:
+                case PlateType.LinearSixWell:
                     return PlateTypeApi.Artichoke6;
-                case PlateType.A2_12:
+                case PlateType.LinearTwelveWell:
                     return PlateTypeApi.Artichoke12;
-                case PlateType.SingleWell64:
+                case PlateType.LinearSingleWell64:
                     return PlateTypeApi.LinearSingleWell64;
                 case PlateType.P200D30S:
                     return PlateTypeApi.P200D30S;
-                case PlateType.CytoView384:
+                case PlateType.ThreeEightyFourWell:
                     return PlateTypeApi.ThreeEightyFourWell;
-                case PlateType.Impedance24OptiClear:
+                case PlateType.TwentyFourWellOptiClear:
                     return PlateTypeApi.TwentyFourWellOptiClear;
-                case PlateType.Impedance48OptiClear:
+                case PlateType.FortyEightWellOptiClear:
                     return PlateTypeApi.FortyEightWellOptiClear;
-                case PlateType.Impedance96OptiClear:
+                case PlateType.NinetySixWellOptiClear:
                     return PlateTypeApi.NinetySixWellOptiClear;
-                case PlateType.NetriOrganoidDualLinkEdge:
+                case PlateType.NetriDuaLinkEdge:
                     return PlateTypeApi.NetriDuaLinkEdge;
-                case PlateType.NetriOrganoidDualLinkPro:
+                case PlateType.NetriDuaLinkPro:
                     return PlateTypeApi.NetriDuaLinkPro;
-                case PlateType.NetriOrganoidDualLinkShiftEdge:
+                case PlateType.NetriDuaLinkShiftEdge:
                     return PlateTypeApi.NetriDuaLinkShiftEdge;
-                case PlateType.NetriOrganoidDualLinkShiftPro:
+                case PlateType.NetriDuaLinkShiftPro:
                     return PlateTypeApi.NetriDuaLinkShiftPro;
-                case PlateType.NetriOrganoidTriaLinkEdge:
+                case PlateType.NetriTriaLinkEdge:
                     return PlateTypeApi.NetriTriaLinkEdge;
-                case PlateType.NetriOrganoidTriaLinkPro:
+                case PlateType.NetriTriaLinkPro:
                     return PlateTypeApi.NetriTriaLinkPro;
-                case PlateType.NetriNeuroBentoEdge:
+                case PlateType.NetriNeoBentoEdge:
                     return PlateTypeApi.NetriNeoBentoEdge;
-                case PlateType.NetriNeuroBentoPro:
+                case PlateType.NetriNeoBentoPro:
                     return PlateTypeApi.NetriNeoBentoPro;
                 // Unmapped library plate types are reported to clients as PlateTypeApi.Empty.
                 default:
