@@ -43,8 +43,8 @@ namespace Lorlato.Files.SimpleFileAccess
             var endTime = (ulong)(aEndTime * SamplingFrequency); //a value of 0 causes us to read until the end
 
             // An end time of zero, or one under a single sample, is taken as the end of the
-            // recording.
-            if (endTime == 0) { endTime = (ulong)(FileDuration * SamplingFrequency); }
+            // recording: every spike up to the last one.
+            if (endTime == 0) { endTime = ulong.MaxValue; }
 
             var spikes = new System.Collections.Generic.List<RawSpike>();
             System.Collections.Generic.HashSet<ushort> selection = null;
