@@ -118,9 +118,9 @@ namespace Lorlato.Core.Measurements
             // original prefix.
             if (aUnitPrefix.IsNull())
             { return ToString(); }
-            // BaseValue is printed without scaling to the requested prefix. Only the symbol
-            // changes, Prefix or AlternatePrefix, followed directly by the unit.
-            return $"{BaseValue} {(aUseAlternate ? aUnitPrefix.AlternatePrefix : aUnitPrefix.Prefix)}{BaseUnit}";
+            // BaseValue is scaled into the requested prefix, as Measurement.Format does, and
+            // followed by the symbol, Prefix or AlternatePrefix, and the unit.
+            return $"{BaseValue * Math.Pow(10.0, aUnitPrefix.Exponent)} {(aUseAlternate ? aUnitPrefix.AlternatePrefix : aUnitPrefix.Prefix)}{BaseUnit}";
         }
 
         /// <summary>
