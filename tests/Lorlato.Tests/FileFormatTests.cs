@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Lorlato.Files;
+using Lorlato.Files.BlockVectors;
+using Lorlato.Files.Entries;
+using Lorlato.Files.Headers;
+using Lorlato.Files.Tagging;
+using Xunit;
+
+namespace Lorlato.Tests
+{
+    public class FileFormatTests
+    {
+        private static LorlatoFile OpenRead(string aPath) => LorlatoFile.Open(aPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+
+        [Fact]
+        public void OpensLegacyFile()
+        {
+            var lPath = TestFiles.NewPath();
+            var lFile = new FileInfo(lPath);
+            var lMap = new ChannelMappingEntry(TestFiles.Plate, TestFiles.Mappings);
+            const long lDataStart = 1200, lDataLength = 4 * 2 * 10;
+            var lBytes = new byte[lDataStart + lDataLength];
+            MagicNumbers.LorlatoFileMagicBytes.CopyTo(lBytes, 0);
+            BitConverter.GetBytes((ushort)2).CopyTo(lBytes, 14);
+            BitConverter.GetBytes(424L).CopyTo(lBytes, 16);
+            BitConverter.GetBytes(600).CopyTo(lBytes, 24);
+            Encoding.ASCII.GetBytes("legacy").CopyTo(lBytes, 424);
+            new BlockVectorHeader(lFile, 1024, 2000, 1e-6, DateTime.Today, DateTime.Today, new BlockVectorData(lFile, lDataStart, lDataLength), 4, 1, 0).Serialize(lBytes, 1024);
+            lMap.Serialize(lBytes, 1088);
+            File.WriteAllBytes(lPath, lBytes);
+
+            using var lOpened = OpenRead(lPath);
+            Assert.False(lOpened.CanAppendEntries);
+            Assert.Equal(2000, lOpened.BlockVectorSets.Single().Metadata.SamplingFrequency);
+            Assert.Equal(TestFiles.Mappings, lOpened.ChannelMappings.ToArray());
+            Assert.Equal(lDataLength, lOpened.BlockVectorSets.Single().DataRegion.Length);
+        }
+
+        [Fact]
+        public void OpensValretixFile()
+        {
+            var lPath = TestFiles.NewPath();
+            using (var lWriter = new BinaryWriter(File.Create(lPath)))
+            {
+                lWriter.Write((short)MagicNumbers.ValretixFile);
+                lWriter.Write(25000);
+                lWriter.Write((short)0);
+                lWriter.Write(0.0);
+                lWriter.Write(1200.0 * 2e-7);
+                lWriter.Write(0.0);
+                lWriter.Write(0.0);
+                lWriter.Write(DateTimeSerialization.SerializeDateTime(new DateTime(2020, 1, 2)));
+                lWriter.Write(new byte[64 * 2 * 3]);
+            }
+            using var lOpened = OpenRead(lPath);
+            var lVector = lOpened.BlockVectorSets.Single();
+            Assert.Equal(25000, lVector.Metadata.SamplingFrequency);
+            Assert.Equal(2e-7, lVector.Metadata.VoltageScale, 15);
+            Assert.Equal(64 * 2 * 3, lVector.DataRegion.Length);
+        }
+
+        [Fact]
+        public void OpensMcsRawFile()
+        {
+            var lPath = TestFiles.NewPath();
+            var lHeader = "MC_DataTool binary conversion\r\nSample rate = 10000\r\nEl = 0.1000µV/AD\r\nStreams = El_12;El_13\r\nEOH\r\n";
+            File.WriteAllBytes(lPath, Encoding.Default.GetBytes(lHeader).Concat(new byte[40]).ToArray());
+
+            using var lOpened = OpenRead(lPath);
+            var lVector = lOpened.BlockVectorSets.Single();
+            Assert.Equal(10000, lVector.Metadata.SamplingFrequency);
+            Assert.Equal(1e-7, lVector.Metadata.VoltageScale, 15);
+        }
+
+        [Fact]
+        public void RefusesChangedHeaderAndUnknownMagic()
+        {
+            var lPath = TestFiles.WriteRecording();
+            var lBytes = File.ReadAllBytes(lPath);
+            lBytes[40] ^= 0x01;
+            File.WriteAllBytes(lPath, lBytes);
+            Assert.Throws<BadChecksumException<uint>>(() => OpenRead(lPath));
+            File.WriteAllBytes(lPath, new byte[16]);
+            Assert.Throws<HeaderParseException>(() => OpenRead(lPath));
+        }
+
+        [Fact]
+        public void UnknownRecordIsReportedAndSkipped()
+        {
+            var lPath = TestFiles.WriteRecording();
+            var lBytes = File.ReadAllBytes(lPath);
+            lBytes[36 + 7] = 0x42; // the first record's parser id
+            File.WriteAllBytes(lPath, FixCrc(lBytes));
+
+            using var lOpened = OpenRead(lPath);
+            Assert.Single(lOpened.LoadProblems);
+            Assert.IsType<SkippedEntry>(lOpened.GetEntryAtIndex(0));
+            Assert.Equal("value", lOpened.TagCollection.Strings["key"]);
+        }
+
+        private static byte[] FixCrc(byte[] aBytes)
+        {
+            BitConverter.GetBytes(CRC32.Compute(aBytes.Take(1018).ToArray())).CopyTo(aBytes, 1020);
+            return aBytes;
+        }
+    }
+}
