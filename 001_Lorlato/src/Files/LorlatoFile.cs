@@ -483,7 +483,7 @@ namespace Lorlato.Files
 
         public BlockVectorData AppendToBlockVectorData(BlockVectorData aTarget, byte[] aData, int aOffset = 0, int? aCount = null, bool aLeaveAppending = false)
         {
-            var lSource = BlockVectorSets.First();
+            var lSource = (IBlockVector)this.GetRawVoltage() ?? BlockVectorSets.First();
             var lBlockSize = lSource.Metadata.GetBlockSize();
             var lBlocks = lSource.DataRegion.Length / lBlockSize;
             var lCount = Math.Min(aCount ?? lBlocks - aOffset, lBlocks - aOffset);

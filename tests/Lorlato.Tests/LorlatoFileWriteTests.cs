@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using Lorlato.Files;
+using Lorlato.Files.BlockVectors;
+using Lorlato.Files.Entries;
+using Lorlato.Files.Tagging;
+using Xunit;
+
+namespace Lorlato.Tests
+{
+    public class LorlatoFileWriteTests
+    {
+        private static LorlatoFile Open(string aPath, FileAccess aAccess = FileAccess.ReadWrite) => LorlatoFile.Open(aPath, FileMode.Open, aAccess, FileShare.Read);
+
+        [Fact]
+        public void CreatesAnEmptyFileThatTakesAppends()
+        {
+            var lPath = TestFiles.NewPath();
+            LorlatoFile.Open(lPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read).Dispose();
+            using var lFile = Open(lPath);
+            Assert.Empty(lFile.GetAllEntries());
+            Assert.True(lFile.CanAppendEntries);
+        }
+
+        [Fact]
+        public void AppendsPastAFullTableIntoASubHeader()
+        {
+            var lPath = TestFiles.NewPath();
+            using (var lFile = LorlatoFile.Open(lPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+                for (var i = 0; i < 130; i++)
+                    lFile.TagCollection.Strings["k" + i] = "v" + i;
+            using var lOpened = Open(lPath, FileAccess.Read);
+            Assert.Equal(130, lOpened.GetAllEntries().Length);
+            Assert.Equal("v129", lOpened.TagCollection.Strings["k129"]);
+        }
+
+        [Fact]
+        public void AppendingToAReadOnlyFileIsRefused()
+        {
+            using var lFile = Open(TestFiles.WriteRecording(), FileAccess.Read);
+            Assert.False(lFile.CanAppendEntries);
+            Assert.Throws<InvalidOperationException>(() => lFile.Append(new NotesArray(new[] { new Notes("a", "b", "c") })));
+        }
+
+        [Fact]
+        public void RewritesNotesInPlaceAndRefusesAnotherLength()
+        {
+            var lPath = TestFiles.WriteRecording();
+            using (var lFile = Open(lPath))
+            {
+                var lNotes = lFile.First<NotesArray>();
+                lNotes.Update("someone else", "recording", "description");
+                lNotes.WriteNotesInPlace(lFile);
+                var lLonger = new NotesArray(new[] { new Notes("a", "b", "c"), new Notes("d", "e", "f") });
+                Assert.Throws<InvalidOperationException>(() => lFile.ReplaceEntry(lNotes, lLonger));
+            }
+            using var lOpened = Open(lPath, FileAccess.Read);
+            Assert.Equal("someone else", lOpened.First<NotesArray>().HeadNotes.Investigator);
+        }
+
+        [Fact]
+        public void TagRevisionsDeletionAndRestoreReadBack()
+        {
+            var lPath = TestFiles.WriteRecording();
+            using (var lFile = Open(lPath))
+            {
+                lFile.TagCollection.Strings["key"] = "changed";
+                lFile.TagCollection.AnnotationTags.Single().Delete();
+            }
+            using (var lFile = Open(lPath))
+            {
+                Assert.Equal("changed", lFile.TagCollection.Strings["key"]);
+                var lAnnotation = lFile.TagCollection.AnnotationTags.Single();
+                Assert.True(lAnnotation.IsDeleted);
+                lAnnotation.Restore();
+            }
+            using var lOpened = Open(lPath, FileAccess.Read);
+            Assert.False(lOpened.TagCollection.AnnotationTags.Single().IsDeleted);
+        }
+
+        [Fact]
+        public void CopiesASampleRangeIntoAnotherFilesData()
+        {
+            var lTargetPath = TestFiles.NewPath();
+            using (var lSource = Open(TestFiles.WriteRecording(), FileAccess.Read))
+            using (var lTarget = LorlatoFile.Open(lTargetPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+            {
+                var lData = (BlockVectorData)lTarget.Append(new BlockVectorData(null, -1, 0));
+                lData = lSource.AppendToBlockVectorData(lData, new byte[64], 10, 3, true);
+                lSource.AppendToBlockVectorData(lData, new byte[64], 13, 2);
+            }
+            using var lOpened = Open(lTargetPath, FileAccess.Read);
+            var lCopied = lOpened.First<BlockVectorData>();
+            var lBytes = new byte[lCopied.Length];
+            lOpened.ReadEntry(lCopied, lBytes, 0, 0, lBytes.Length);
+            Assert.Equal(5 * 4 * 2, lBytes.Length);
+            Assert.Equal(TestFiles.Value(10, 0), BitConverter.ToInt16(lBytes, 0));
+            Assert.Equal(TestFiles.Value(14, 3), BitConverter.ToInt16(lBytes, lBytes.Length - 2));
+        }
+
+        [Fact]
+        public void MergesTagsAndShiftsThemIntoTheSampleBounds()
+        {
+            var lSourcePath = TestFiles.WriteRecording();
+            var lAllPath = TestFiles.NewPath();
+            var lBoundedPath = TestFiles.NewPath();
+            using (var lSource = Open(lSourcePath, FileAccess.Read))
+            {
+                using (var lAll = LorlatoFile.Open(lAllPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+                    lAll.Merge(lSource, aTagsOnly: true);
+                using (var lBounded = LorlatoFile.Open(lBoundedPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+                    lBounded.MergeTags(lSource, 2, 10);
+            }
+            using (var lAll = Open(lAllPath, FileAccess.Read))
+            {
+                Assert.Equal("value", lAll.TagCollection.Strings["key"]);
+                Assert.Single(lAll.TagCollection.AnnotationTags);
+                Assert.Empty(lAll.GetAll<NotesArray>());
+            }
+            using var lBounded2 = Open(lBoundedPath, FileAccess.Read);
+            Assert.Equal(3, ((AnnotationTagEntry)lBounded2.TagCollection.AnnotationTags.Single().Head).EventTimeSample);
+        }
+    }
+}
