@@ -185,6 +185,7 @@ namespace Lorlato.Tests
         [Fact]
         public void WellInfoAndNotes()
         {
+            Assert.Throws<ArgumentException>(() => mrControl.GetWellInfo("B5", out _, out _, out _, out _, out _));
             mrControl.SetWellInfo("B5", "drug", "n1", "#FF0000", true, false);
             mrControl.AppendToWellNotes("B5", "n2", true);
             mrControl.GetWellInfo("B5", out var lTreatment, out var lNotes, out var lColor, out var lControl, out var lActive);

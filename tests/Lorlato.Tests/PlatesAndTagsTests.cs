@@ -77,5 +77,17 @@ namespace Lorlato.Tests
             Assert.Equal(aTag.GetType(), lRead.GetType());
             Assert.Equal(aTag, lRead);
         }
+
+        [Fact]
+        public void TagWithAnUnreadableDateLoadsWithAWarning()
+        {
+            var lBytes = (byte[])new KeyValuePairTagEntry("k", "v", Guid.NewGuid());
+            BitConverter.GetBytes((short)13).CopyTo(lBytes, 2 + 2); // month 13
+            var lProblems = new List<IFileLoadProblem>();
+            var lRead = (KeyValuePairTagEntry)TagEntry.Deserialize(lProblems, lBytes.Length, lBytes);
+
+            Assert.Single(lProblems);
+            Assert.Equal(DateTime.MinValue, lRead.CreationDate);
+        }
     }
 }

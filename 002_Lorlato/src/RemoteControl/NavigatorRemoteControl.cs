@@ -802,8 +802,9 @@ namespace Lorlato.RemoteControl
                 PlateResource plate = ProtobufHelper.DeserializeBodyAsProtobuf<PlateResource>( response );
 
                 // The lookup uses the caller's string as given, with no parsing, so it succeeds
-                // only when the text matches the server's key form, such as R1C4.
-                if ( plate.WellTags.TryGetValue( aWellLocation , out var wellTagResource ) )
+                // only when the text matches the server's key form, such as R1C4. A plate with no
+                // tags arrives with no dictionary at all.
+                if ( plate.WellTags.IsNotNull() && plate.WellTags.TryGetValue( aWellLocation , out var wellTagResource ) )
                 {
                     return wellTagResource;
                 }

@@ -96,7 +96,7 @@ namespace Lorlato.Files.Tagging
           DateTime fCreationDate;
           // An unreadable creation date is replaced by DateTime.MinValue and reported, and loading
           // goes on.
-          try { fCreationDate = DateTimeSerialization.DeserializeDateTime(aTarget, i); } catch (ArgumentOutOfRangeException) {
+          try { fCreationDate = DateTimeSerialization.DeserializeDateTime(aTarget, i); } catch (InvalidDataException) {
             fCreationDate = DateTime.MinValue;
             aFileProblems.Add(new FileLoadWarning(aSource, false, "TagType {0} has an invalid Created Time so we are using {1}", fType, fCreationDate));
           }
