@@ -83,6 +83,10 @@ namespace Lorlato.Tests
             lBytes[40] ^= 0x01;
             File.WriteAllBytes(lPath, lBytes);
             Assert.Throws<BadChecksumException<uint>>(() => OpenRead(lPath));
+            lBytes[40] ^= 0x01;
+            lBytes[12] = 2; // major version 2
+            File.WriteAllBytes(lPath, FixCrc(lBytes));
+            Assert.Throws<FileLoadError>(() => OpenRead(lPath));
             File.WriteAllBytes(lPath, new byte[16]);
             Assert.Throws<HeaderParseException>(() => OpenRead(lPath));
         }

@@ -96,7 +96,12 @@ namespace Lorlato.Files
             mrLoadProblems.Clear();
             mAppending = null;
             mBlockVectorSets = null;
-            Action<byte> lOnUnknown = aId => mrLoadProblems.Add(new FileLoadWarning(mrFileInfo, false, "Unknown entry record 0x{0:X2} skipped", aId));
+            // The event is static: only the records met by this thread's load are this file's.
+            var lThread = Environment.CurrentManagedThreadId;
+            Action<byte> lOnUnknown = aId =>
+            {
+                if (Environment.CurrentManagedThreadId == lThread) mrLoadProblems.Add(new FileLoadWarning(mrFileInfo, false, "Unknown entry record 0x{0:X2} skipped", aId));
+            };
             EntryRecord.UnknownRecordEncountered += lOnUnknown;
             try
             {
@@ -140,12 +145,12 @@ namespace Lorlato.Files
             var lType = (BlockVectorDataType)aReader.ReadUInt16();
             var lMajor = aReader.ReadUInt16();
             var lMinor = aReader.ReadUInt16();
-            if (lMajor >= KnownVersions.EntryRecordCompatiblityMinimumMajorVersion)
+            if (lMajor >= KnownVersions.EntryRecordCompatiblityMinimumMajorVersion && lMajor <= KnownVersions.CurrentHeaderVersionMajor)
             {
                 mHeader = LorlatoFileHeader.Deserialize(mStream, mrFileInfo);
                 mIsEntryBased = true;
             }
-            else if (lMajor == KnownVersions.LegacyMajor && (lMinor == KnownVersions.LegacyMinorOne || lMinor == KnownVersions.LegacyMinorTwo))
+            else if (lMajor == KnownVersions.LegacyMajor)
             {
                 LegacyLorlatoFileSupport.InspectLegacyFile(mrFileInfo, aReader, lMinor, lType, out mHeader);
                 mIsEntryBased = false;
