@@ -52,11 +52,13 @@ namespace Lorlato.Tests
                 var lNotes = lFile.First<NotesArray>();
                 lNotes.Update("someone else", "recording", "description");
                 lNotes.WriteNotesInPlace(lFile);
+                lFile.HeadNotesStart = lNotes.Start;
                 var lLonger = new NotesArray(new[] { new Notes("a", "b", "c"), new Notes("d", "e", "f") });
                 Assert.Throws<InvalidOperationException>(() => lFile.ReplaceEntry(lNotes, lLonger));
             }
             using var lOpened = Open(lPath, FileAccess.Read);
             Assert.Equal("someone else", lOpened.First<NotesArray>().HeadNotes.Investigator);
+            Assert.Equal(lOpened.First<NotesArray>().Start, lOpened.HeadNotesStart);
         }
 
         [Fact]

@@ -74,7 +74,6 @@ namespace Lorlato.Files
                 lFile.Close();
                 throw;
             }
-            msrFiles.Remove(lFile.mrFileInfo);
             msrFiles.Add(lFile.mrFileInfo, lFile);
             return lFile;
         }
