@@ -82,6 +82,25 @@ namespace Lorlato.Tests
         }
 
         [Fact]
+        public void AppendsBlockVectorsFromAnotherFile()
+        {
+            var lCopyPath = TestFiles.NewPath();
+            using (var lSource = Open(TestFiles.WriteRecording(), FileAccess.Read))
+            using (var lCopy = LorlatoFile.Open(lCopyPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+            {
+                Assert.Equal(2, lCopy.AppendRange(new Entry[] { lSource.First<NotesArray>(), lSource.ChannelMappings }).Count());
+                Assert.Equal(2, lCopy.AppendRange(lSource.BlockVectorSets).Count());
+            }
+            using var lOpened = Open(lCopyPath, FileAccess.Read);
+            var lVoltage = lOpened.GetRawVoltage();
+            var lBytes = new byte[lVoltage.DataRegion.Length];
+            lOpened.ReadEntry(lVoltage.DataRegion, lBytes, 0, 0, lBytes.Length);
+            Assert.Equal(TestFiles.Value(49, 3), BitConverter.ToInt16(lBytes, lBytes.Length - 2));
+            Assert.Equal(2, lOpened.BlockVectorSets.Length);
+            Assert.Equal(TestFiles.Mappings, lOpened.ChannelMappings.ToArray());
+        }
+
+        [Fact]
         public void CopiesASampleRangeIntoAnotherFilesData()
         {
             var lTargetPath = TestFiles.NewPath();
