@@ -88,7 +88,7 @@ namespace Lorlato.Tests
             using (var lSource = Open(TestFiles.WriteRecording(), FileAccess.Read))
             using (var lCopy = LorlatoFile.Open(lCopyPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
             {
-                Assert.Equal(2, lCopy.AppendRange(new Entry[] { lSource.First<NotesArray>(), lSource.ChannelMappings }).Count());
+                Assert.Single(lCopy.AppendRange(new Entry[] { lSource.ChannelMappings }));
                 Assert.Equal(2, lCopy.AppendRange(lSource.BlockVectorSets).Count());
             }
             using var lOpened = Open(lCopyPath, FileAccess.Read);
@@ -97,6 +97,9 @@ namespace Lorlato.Tests
             lOpened.ReadEntry(lVoltage.DataRegion, lBytes, 0, 0, lBytes.Length);
             Assert.Equal(TestFiles.Value(49, 3), BitConverter.ToInt16(lBytes, lBytes.Length - 2));
             Assert.Equal(2, lOpened.BlockVectorSets.Length);
+            var lSpikes = lOpened.BlockVectorSets.OfType<BlockVectorSet>().Single().DataRegion;
+            lOpened.ReadEntry(lSpikes, lBytes, 0, 0, 8);
+            Assert.Equal((ulong)TestFiles.SpikeSamples[0], BitConverter.ToUInt64(lBytes, 0));
             Assert.Equal(TestFiles.Mappings, lOpened.ChannelMappings.ToArray());
         }
 

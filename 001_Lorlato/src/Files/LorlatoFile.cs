@@ -435,15 +435,12 @@ namespace Lorlato.Files
                         var lHeader = Append((Entry)lCombined.Clone(aDataRegion: lData));
                         return (IBlockVector)lHeader;
                     case BlockVectorSet lSet:
-                        var lClone2Orig = new Dictionary<FileDataBlock, FileDataBlock> { { lData, lSet.BlockVectorData } };
-                        foreach (var lEntry in new Entry[] { lSet.BlockVectorHeader, lSet.BlockVectorHeaderExtension }.Where(a => a.IsNotNull()))
-                        {
-                            lClone2Orig.Add(Append(lEntry), lEntry);
-                        }
-                        var lOrig2Clone = lClone2Orig.ToDictionary(a => a.Value, a => a.Key);
-                        BlockVectorSet.ReLinkSets(lClone2Orig.Keys, lClone2Orig, lOrig2Clone);
-                        mBlockVectorSets = null;
-                        return BlockVectorSets.OfType<BlockVectorSet>().First(a => ReferenceEquals(a.BlockVectorData, lData) || a.DataRegion.Equals(lData));
+                        // The header finds its data by FirstBlock, so the copy points at the data's new place.
+                        var lHeaderCopy = (BlockVectorHeader)lSet.BlockVectorHeader.CloneToNewLocation(null, FileDataBlock.UnknownStart);
+                        lHeaderCopy.BlockVectorData = lData;
+                        Append(lHeaderCopy);
+                        if (lSet.BlockVectorHeaderExtension.IsNotNull()) Append(lSet.BlockVectorHeaderExtension);
+                        return BlockVectorSets.OfType<BlockVectorSet>().First(a => a.DataRegion.Equals(lData));
                     default:
                         throw new ArgumentException($"Cannot append a block vector of type {aToAppend.GetType()}");
                 }
