@@ -66,13 +66,18 @@ namespace Lorlato.Tests
         public void OpensMcsRawFile()
         {
             var lPath = TestFiles.NewPath();
-            var lHeader = "MC_DataTool binary conversion\r\nSample rate = 10000\r\nEl = 0.1000µV/AD\r\nStreams = El_12;El_13\r\nEOH\r\n";
-            File.WriteAllBytes(lPath, Encoding.Default.GetBytes(lHeader).Concat(new byte[40]).ToArray());
+            var lHeader = "MC_DataTool binary conversion\r\nSample rate = 10000\r\nEl = 0.1000µV/AD\r\nStreams = El_12;El_13\r\nEOH";
+            File.WriteAllBytes(lPath, Encoding.Default.GetBytes(lHeader).Concat(Enumerable.Range(0, 8).SelectMany(a => BitConverter.GetBytes((short)a))).ToArray());
 
             using var lOpened = OpenRead(lPath);
             var lVector = lOpened.BlockVectorSets.Single();
             Assert.Equal(10000, lVector.Metadata.SamplingFrequency);
             Assert.Equal(1e-7, lVector.Metadata.VoltageScale, 15);
+            Assert.Equal(new[] { "A,1,1,2", "A,1,1,3" }, lOpened.ChannelMappings.Select(a => a.ElectrodePosition.ToString()));
+            var lBytes = new byte[lVector.DataRegion.Length];
+            lOpened.ReadEntry(lVector.DataRegion, lBytes, 0, 0, lBytes.Length);
+            Assert.Equal(2 * sizeof(short), lVector.Metadata.GetBlockSize());
+            Assert.Equal(3, BitConverter.ToInt16(lBytes, (1 * 2 + 1) * 2));
         }
 
         [Fact]

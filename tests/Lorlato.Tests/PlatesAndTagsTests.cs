@@ -56,6 +56,19 @@ namespace Lorlato.Tests
             Assert.ThrowsAny<Exception>(() => NeurofaceCalibrationData.Deserialize(lBytes));
         }
 
+        [Fact]
+        public void CalibrationWithAnUnreadableDateLoadsWithMinValueWhenItsCrcMatches()
+        {
+            var lData = new NeurofaceCalibrationData(new DateTime(2024, 5, 6), new[] { AnalogMode.NeuralSpikes }, 2.5f, new short[1, NeurofaceCalibrationData.MaestroChannelCount]);
+            var lBytes = new byte[lData.GetSize()];
+            lData.Serialize(lBytes);
+            BitConverter.GetBytes((short)13).CopyTo(lBytes, 2 + 2); // month 13
+
+            Assert.Throws<BadChecksumException<int>>(() => NeurofaceCalibrationData.Deserialize(lBytes));
+            new CRC32().ComputeHash(lBytes, 0, lBytes.Length - 4).CopyTo(lBytes, lBytes.Length - 4);
+            Assert.Equal(DateTime.MinValue, NeurofaceCalibrationData.Deserialize(lBytes).CalibrationDate);
+        }
+
         public static IEnumerable<object[]> EventTags()
         {
             var lPosition = PlateType.TwentyFourWell.GetMappingArray()[0].ElectrodePosition;

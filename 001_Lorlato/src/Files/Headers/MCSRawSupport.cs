@@ -136,6 +136,8 @@ namespace Lorlato.Files.Headers
                         {
                             string lChanNum = f.Substring(f.Length - mcNumElecChar);
                             lChanNum = lChanNum[0].ToString() + "," + lChanNum[1].ToString();
+                            var lElectrode = new ElectrodePosition(LorlatoWellPrefix + lChanNum);
+                            lMappings.Add(mcTargetPlateType.GetMappings().First(a => a.ElectrodePosition.Equals(lElectrode)));
                         }
                     }
                     catch

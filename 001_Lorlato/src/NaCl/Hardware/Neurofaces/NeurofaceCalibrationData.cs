@@ -207,7 +207,7 @@ namespace Lorlato.NaCl.Hardware.Neurofaces
                 {
                     lrsCalibrationDate = Files.DateTimeSerialization.DeserializeDateTime(aTarget, lverOffset);
                 }
-                catch (ArgumentOutOfRangeException)
+                catch (InvalidDataException)
                 {
                     // An unreadable date becomes DateTime.MinValue instead of failing the load.
                     // The CRC check still runs afterwards.
