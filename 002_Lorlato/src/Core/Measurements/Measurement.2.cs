@@ -227,12 +227,16 @@ namespace Lorlato.Core.Measurements
 			lValue *= Math.Pow(10.0, lExponent);
 
 			SiUnitPrefix lSiPrefix = null;
-			// Success is true when no unit text was captured, so the default prefix applies only
-			// to bare numbers.
-			bool         lUnitBaseSuccess = !lUnitBaseGroup.Success;
+			// Success is true when no prefix or unit text was captured, so the default prefix applies
+			// only to bare numbers (not to ratios).
+			bool         lUnitBaseSuccess = lSiPrefixGroup.Length + lUnitBaseGroup.Length == 0;
 			string       lUnitBase = lUnitBaseSuccess ? string.Empty : lUnitBaseGroup.Value;
 			// Note that some measurements may not have a base unit. If we allow other SI prefixes, use the SI prefix, if it exists, as the unit base.
 			if (!aAllowOtherPrefix)
+			{
+				lSiPrefix = aDefaultUnit;
+			}
+			else if (lUnitBaseSuccess && !lColonGroup.Success && aDefaultUnit.IsNotNull())
 			{
 				lSiPrefix = aDefaultUnit;
 			}
@@ -242,13 +246,9 @@ namespace Lorlato.Core.Measurements
 				// input.
 				SiUnitPrefix.TryParsePrefix(lSiPrefixGroup.Value, out lSiPrefix);
 			}
-			else if (lUnitBaseSuccess)
-			{
-				lSiPrefix = aDefaultUnit;
-			}
 
 			// Without a parsed unit base, the parsed prefix is taken as the unit base instead.
-			if (string.IsNullOrWhiteSpace(lUnitBase) && lSiPrefixGroup.Success)
+			if (string.IsNullOrWhiteSpace(lUnitBase) && lSiPrefixGroup.Length > 0)
 			{
 				lUnitBase = lSiPrefixGroup.Value;
 				SiUnitPrefix.TryParsePrefix("", out lSiPrefix);
@@ -352,7 +352,7 @@ namespace Lorlato.Core.Measurements
 			bool                  lSuccess = Measurement.TryParse(aInput, out lGeneralForm, aDefaultUnit, aAllowOtherPrefix);
 
 			// Special case for when we are parsing anonymous measurements we have no constructor to build around, so we shortcircuit around the modified constructor and just return an 'anonymous' measurement type.
-			if (typeof(tMeasurement) == typeof(IAnonymousMeasurement))
+			if (default(tMeasurement) is IAnonymousMeasurement)
 			{
 				aMeasurement = (tMeasurement)lGeneralForm;
 				return lSuccess;
@@ -554,7 +554,7 @@ namespace Lorlato.Core.Measurements
 
 			public static tMeasurement Deserialize(byte[] aBytesValue, int aStartIndex)
 			{
-				return (tMeasurement)msrByteConverter.Invoke(null, new object[] { aBytesValue, aStartIndex });
+				return Construct(msrByteConverter.Invoke(null, new object[] { aBytesValue, aStartIndex }));
 			}
 
 			[SuppressMessage("Microsoft.Usage", "CA2201:DoNotRaiseReservedExceptionTypes")]

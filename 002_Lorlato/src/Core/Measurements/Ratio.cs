@@ -200,10 +200,10 @@ namespace Lorlato.Core.Measurements
 
       public bool Equals(IAnonymousMeasurement aOther)
       {
-         // Two invalid measurements count as equal. Otherwise the tolerance scales with the other
-         // value, e.g. 1e-9 when it is 10.
+         // Two invalid measurements count as equal. Otherwise equal values match, and the tolerance
+         // scales with the other value's size, e.g. 1e-9 when it is 10 or -10.
          return aOther.IsNotNull()
-             && ((IsInvalid && !aOther.IsValid) || (IsComparableTo(aOther) && BaseValue.AlmostEquals(aOther.BaseValue, aOther.BaseValue * mcRatioComparisonTolerance)));
+             && ((IsInvalid && !aOther.IsValid) || (IsComparableTo(aOther) && (BaseValue == aOther.BaseValue || BaseValue.AlmostEquals(aOther.BaseValue, Math.Abs(aOther.BaseValue) * mcRatioComparisonTolerance))));
       }
 
       public override bool Equals(object aOther)
