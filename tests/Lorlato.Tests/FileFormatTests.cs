@@ -15,32 +15,37 @@ namespace Lorlato.Tests
     {
         private static LorlatoFile OpenRead(string aPath) => LorlatoFile.Open(aPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
-        [Fact]
-        public void OpensLegacyFile()
+        private const long LegacyDataLength = 4 * 2 * 10;
+
+        private static string WriteLegacyFile()
         {
             var lPath = TestFiles.NewPath();
             var lFile = new FileInfo(lPath);
             var lMap = new ChannelMappingEntry(TestFiles.Plate, TestFiles.Mappings);
-            const long lDataStart = 1200, lDataLength = 4 * 2 * 10;
-            var lBytes = new byte[lDataStart + lDataLength];
+            const long lDataStart = 1200;
+            var lBytes = new byte[lDataStart + LegacyDataLength];
             MagicNumbers.LorlatoFileMagicBytes.CopyTo(lBytes, 0);
             BitConverter.GetBytes((ushort)2).CopyTo(lBytes, 14);
             BitConverter.GetBytes(424L).CopyTo(lBytes, 16);
             BitConverter.GetBytes(600).CopyTo(lBytes, 24);
             Encoding.ASCII.GetBytes("legacy").CopyTo(lBytes, 424);
-            new BlockVectorHeader(lFile, 1024, 2000, 1e-6, DateTime.Today, DateTime.Today, new BlockVectorData(lFile, lDataStart, lDataLength), 4, 1, 0).Serialize(lBytes, 1024);
+            new BlockVectorHeader(lFile, 1024, 2000, 1e-6, DateTime.Today, DateTime.Today, new BlockVectorData(lFile, lDataStart, LegacyDataLength), 4, 1, 0).Serialize(lBytes, 1024);
             lMap.Serialize(lBytes, 1088);
             File.WriteAllBytes(lPath, lBytes);
-
-            using var lOpened = OpenRead(lPath);
-            Assert.False(lOpened.CanAppendEntries);
-            Assert.Equal(2000, lOpened.BlockVectorSets.Single().Metadata.SamplingFrequency);
-            Assert.Equal(TestFiles.Mappings, lOpened.ChannelMappings.ToArray());
-            Assert.Equal(lDataLength, lOpened.BlockVectorSets.Single().DataRegion.Length);
+            return lPath;
         }
 
         [Fact]
-        public void OpensValretixFile()
+        public void OpensLegacyFile()
+        {
+            using var lOpened = OpenRead(WriteLegacyFile());
+            Assert.False(lOpened.CanAppendEntries);
+            Assert.Equal(2000, lOpened.BlockVectorSets.Single().Metadata.SamplingFrequency);
+            Assert.Equal(TestFiles.Mappings, lOpened.ChannelMappings.ToArray());
+            Assert.Equal(LegacyDataLength, lOpened.BlockVectorSets.Single().DataRegion.Length);
+        }
+
+        private static string WriteValretixFile()
         {
             var lPath = TestFiles.NewPath();
             using (var lWriter = new BinaryWriter(File.Create(lPath)))
@@ -55,11 +60,41 @@ namespace Lorlato.Tests
                 lWriter.Write(DateTimeSerialization.SerializeDateTime(new DateTime(2020, 1, 2)));
                 lWriter.Write(new byte[64 * 2 * 3]);
             }
-            using var lOpened = OpenRead(lPath);
+            return lPath;
+        }
+
+        [Fact]
+        public void OpensValretixFile()
+        {
+            using var lOpened = OpenRead(WriteValretixFile());
             var lVector = lOpened.BlockVectorSets.Single();
             Assert.Equal(25000, lVector.Metadata.SamplingFrequency);
             Assert.Equal(2e-7, lVector.Metadata.VoltageScale, 15);
             Assert.Equal(64 * 2 * 3, lVector.DataRegion.Length);
+        }
+
+        [Fact]
+        public void LegacyAndForeignFilesRefuseHeaderNotesAndReplacedEntries()
+        {
+            var lLegacy = WriteLegacyFile();
+            var lBytes = File.ReadAllBytes(lLegacy);
+            using (var lFile = LorlatoFile.Open(lLegacy, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            {
+                Assert.Throws<InvalidOperationException>(() => lFile.HeadNotesStart = 424);
+                var lNotes = lFile.First<NotesArray>();
+                lNotes.Update("someone else", "recording", "description");
+                Assert.Throws<InvalidOperationException>(() => lNotes.WriteNotesInPlace(lFile));
+            }
+            Assert.Equal(lBytes, File.ReadAllBytes(lLegacy));
+            using var lValretix = LorlatoFile.Open(WriteValretixFile(), FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+            Assert.Throws<InvalidOperationException>(() => lValretix.HeadNotesStart = 0);
+        }
+
+        [Fact]
+        public void BlockAtInAValretixFileFindsTheData()
+        {
+            using var lOpened = OpenRead(WriteValretixFile());
+            Assert.IsType<BlockVectorData>(lOpened.BlockAt(100));
         }
 
         [Fact]

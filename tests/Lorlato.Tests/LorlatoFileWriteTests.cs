@@ -36,6 +36,43 @@ namespace Lorlato.Tests
         }
 
         [Fact]
+        public void AppendsDataIntoTheEntryThatFillsThePrimaryTable()
+        {
+            var lPath = TestFiles.NewPath();
+            using (var lSource = Open(TestFiles.WriteRecording(), FileAccess.Read))
+            using (var lFile = LorlatoFile.Open(lPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+            {
+                for (var i = 0; i < 122; i++)
+                    lFile.TagCollection.Strings["k" + i] = "v" + i;
+                lSource.AppendToBlockVectorData((BlockVectorData)lFile.Append(new BlockVectorData(null, -1, 0)), new byte[64], 0, 2);
+            }
+            using (var lFile = Open(lPath))
+            {
+                Assert.Equal(123, lFile.GetAllEntries().Length);
+                lFile.TagCollection.Strings["after"] = "data";
+            }
+            using var lOpened = Open(lPath, FileAccess.Read);
+            var lData = (BlockVectorData)lOpened.GetEntryAtIndex(122);
+            var lBytes = new byte[lData.Length];
+            lOpened.ReadEntry(lData, lBytes, 0, 0, lBytes.Length);
+            Assert.Equal(2 * 4 * 2, lBytes.Length);
+            Assert.Equal(TestFiles.Value(1, 3), BitConverter.ToInt16(lBytes, lBytes.Length - 2));
+            Assert.Equal("data", lOpened.TagCollection.Strings["after"]);
+        }
+
+        [Fact]
+        public void ReplacingAnEntryWithAnotherTypeRecordsTheNewType()
+        {
+            var lPath = TestFiles.NewPath();
+            var lTag = new KeyValuePairTagEntry("k", "v", Guid.NewGuid());
+            using (var lFile = LorlatoFile.Open(lPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+                lFile.ReplaceEntry(lFile.Append(new BlockVectorData(null, -1, lTag.Length)), lTag);
+            using var lOpened = Open(lPath, FileAccess.Read);
+            Assert.IsType<KeyValuePairTagEntry>(lOpened.GetEntryAtIndex(0));
+            Assert.Equal("v", lOpened.TagCollection.Strings["k"]);
+        }
+
+        [Fact]
         public void AppendingToAReadOnlyFileIsRefused()
         {
             using var lFile = Open(TestFiles.WriteRecording(), FileAccess.Read);
@@ -121,6 +158,47 @@ namespace Lorlato.Tests
             Assert.Equal(5 * 4 * 2, lBytes.Length);
             Assert.Equal(TestFiles.Value(10, 0), BitConverter.ToInt16(lBytes, 0));
             Assert.Equal(TestFiles.Value(14, 3), BitConverter.ToInt16(lBytes, lBytes.Length - 2));
+        }
+
+        [Fact]
+        public void MergesAWholeFileIntoOneThatHoldsEntries()
+        {
+            var lPath = TestFiles.NewPath();
+            using (var lSource = Open(TestFiles.WriteRecording(), FileAccess.Read))
+            using (var lFile = LorlatoFile.Open(lPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+            {
+                lFile.TagCollection.Strings["first"] = "tag";
+                lFile.Merge(lSource);
+            }
+            using var lOpened = Open(lPath, FileAccess.Read);
+            Assert.Equal(2, lOpened.BlockVectorSets.Length);
+            var lVoltage = lOpened.GetRawVoltage();
+            var lBytes = new byte[lVoltage.DataRegion.Length];
+            lOpened.ReadEntry(lVoltage.DataRegion, lBytes, 0, 0, lBytes.Length);
+            Assert.Equal(TestFiles.Value(49, 3), BitConverter.ToInt16(lBytes, lBytes.Length - 2));
+            lOpened.ReadEntry(lOpened.BlockVectorSets.OfType<BlockVectorSet>().Single().DataRegion, lBytes, 0, 0, 8);
+            Assert.Equal((ulong)TestFiles.SpikeSamples[0], BitConverter.ToUInt64(lBytes, 0));
+            Assert.Equal("value", lOpened.TagCollection.Strings["key"]);
+        }
+
+        [Fact]
+        public void MergesATagOfAnUnknownTypeAsItStands()
+        {
+            var lSourcePath = TestFiles.NewPath();
+            var lPath = TestFiles.NewPath();
+            using (var lSource = LorlatoFile.Open(lSourcePath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+            {
+                var lTag = lSource.Append(new KeyValuePairTagEntry("", "", Guid.NewGuid()));
+                lSource.WriteEntry(lTag, BitConverter.GetBytes((ushort)0x0E), 0, 0, 2);
+                lSource.WriteEntry(lTag, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, 36, 0, 8);
+            }
+            using (var lSource = Open(lSourcePath, FileAccess.Read))
+            using (var lFile = LorlatoFile.Open(lPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read))
+                lFile.Merge(lSource, aTagsOnly: true);
+            using var lOpened = Open(lPath, FileAccess.Read);
+            var lBytes = new byte[8];
+            lOpened.ReadEntry(lOpened.GetEntryAtIndex(0), lBytes, 36, 0, 8);
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, lBytes);
         }
 
         [Fact]

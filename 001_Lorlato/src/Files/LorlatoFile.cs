@@ -228,6 +228,7 @@ namespace Lorlato.Files
             get => mHeader.HeadNotesStart;
             set
             {
+                if (!mIsEntryBased) throw new InvalidOperationException("Entries cannot be appended to this file");
                 mHeader.HeadNotesStart = value;
                 EnsureWritable();
                 mHeader.UpdateInFile(mStream);
@@ -293,9 +294,9 @@ namespace Lorlato.Files
 
         public FileDataBlock BlockAt(long aStart)
         {
-            if (aStart >= mHeader.Start && aStart < mHeader.Start + mHeader.Length) return mHeader;
-            return (FileDataBlock)mrEntries.FirstOrDefault(a => aStart >= a.Start && aStart < a.Start + a.Length)
-                   ?? mrSubHeaders.FirstOrDefault(a => aStart >= a.Start && aStart < a.Start + a.Length);
+            return (FileDataBlock)mrEntries.FirstOrDefault(a => !a.IsStartUnknown && aStart >= a.Start && aStart < a.Start + a.Length)
+                   ?? mrSubHeaders.FirstOrDefault(a => aStart >= a.Start && aStart < a.Start + a.Length)
+                   ?? (aStart >= mHeader.Start && aStart < mHeader.Start + mHeader.Length ? mHeader : (FileDataBlock)null);
         }
 
         public int ReadEntry(FileDataBlock aTargetEntry, byte[] aBuffer, long aEntryOffset, long aBufferOffset, int aBytesToRead)
@@ -378,6 +379,7 @@ namespace Lorlato.Files
         {
             lock (SynchronizationObject)
             {
+                if (!mIsEntryBased) throw new InvalidOperationException("Entries cannot be appended to this file");
                 var lIndex = IndexOf(aOriginal);
                 if (lIndex < 0) throw new ArgumentException("The entry is not in this file", nameof(aOriginal));
                 var lOriginal = mrEntries[lIndex];
@@ -390,11 +392,8 @@ namespace Lorlato.Files
                 WriteEntry(lOriginal, lBytes, 0, 0, (int)Math.Min(lBytes.Length, lOriginal.Length));
                 if (lBytes.Length > lOriginal.Length) WriteAt(lOriginal.Start + lOriginal.Length, lBytes, (int)lOriginal.Length);
                 mrEntries[lIndex] = lStored;
-                if (lStored.Length != lOriginal.Length)
-                {
-                    mEnd = lStored.Start + lStored.Length;
-                    SetRecord(lIndex, lStored.EntryRecord);
-                }
+                if (lStored.Length != lOriginal.Length) mEnd = lStored.Start + lStored.Length;
+                if (!lStored.EntryRecord.Equals(lOriginal.EntryRecord)) SetRecord(lIndex, lStored.EntryRecord);
                 mBlockVectorSets = null;
             }
         }
@@ -406,7 +405,7 @@ namespace Lorlato.Files
                 if (!CanAppendEntries) throw new InvalidOperationException("Entries cannot be appended to this file");
                 CompleteAppending();
                 var lEntry = (Entry)aToAppend.CloneToNewLocation(mrFileInfo, mEnd);
-                if (aToAppend.CanSerialize && !aForceByteforByte || aToAppend.IsSourceFileUnknown)
+                if (aToAppend.CanSerialize && !aForceByteforByte && !(aToAppend is TagEntry.DummyTagEntry lDummy && lDummy.Type != TagType.Deleted) || aToAppend.IsSourceFileUnknown)
                 {
                     var lBytes = lEntry.CanSerialize ? (byte[])lEntry : new byte[lEntry.Length];
                     WriteAt(mEnd, lBytes, 0);
@@ -518,6 +517,13 @@ namespace Lorlato.Files
                 {
                     SetRecord(lIndex, new EntryRecord(EntryRecordID.BlockVectorData, EntryRecord.StillAppendingLength));
                     mAppending = mrEntries[lIndex];
+                    // A sub-header written after the entry that filled its table gives way to the data;
+                    // CompleteAppending writes it again after the data.
+                    if (mrSubHeaders.LastOrDefault()?.Start == aData.Start + aData.Length)
+                    {
+                        mrSubHeaders.RemoveAt(mrSubHeaders.Count - 1);
+                        mStream.SetLength(mEnd -= SubHeader.Size);
+                    }
                 }
                 return (BlockVectorData)mrEntries[lIndex];
             }
@@ -556,17 +562,24 @@ namespace Lorlato.Files
             var lData = Resize((BlockVectorData)mAppending, Math.Max(mEnd, mStream.Length) - mAppending.Start);
             mAppending = null;
             SetRecord(lIndex, lData.EntryRecord);
+            SetTerminate();
         }
 
         public void Merge(LorlatoFile aToMerge, bool aForceByteforByte = false, Func<Tag, Entry> aPredicate = null, bool aTagsOnly = false)
         {
             IEnumerable<Entry> lEntries = aTagsOnly ? aToMerge.GetAll<TagEntry>() : aToMerge.GetAllEntries();
+            // Whole block vectors are appended as such, so that each header points at its data's new place.
+            var lVectors = aTagsOnly || aPredicate.IsNotNull() ? new IBlockVector[0] : aToMerge.BlockVectorSets;
+            var lVectorParts = new HashSet<(long, long)>(lVectors.SelectMany(a => new[] { a.DataRegion, a as FileDataBlock, (a as BlockVectorSet)?.BlockVectorHeader, (a as BlockVectorSet)?.BlockVectorHeaderExtension })
+                .Where(a => a.IsNotNull()).Select(a => (a.Start, a.Length)));
+            lEntries = lEntries.Where(a => !lVectorParts.Contains((a.Start, a.Length)));
             if (aPredicate.IsNotNull())
             {
                 var lPicked = new HashSet<Entry>(aToMerge.TagCollection.AllTags.Select(aPredicate).Where(a => a.IsNotNull()));
                 lEntries = lEntries.Where(lPicked.Contains);
             }
             var lMerged = AppendRange(lEntries.ToList(), aForceByteforByte).ToList();
+            AppendRange(lVectors).ToList();
             mTagCollection.AddRange(lMerged.OfType<TagEntry>());
         }
 
