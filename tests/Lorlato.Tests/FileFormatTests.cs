@@ -71,6 +71,7 @@ namespace Lorlato.Tests
             Assert.Equal(25000, lVector.Metadata.SamplingFrequency);
             Assert.Equal(2e-7, lVector.Metadata.VoltageScale, 15);
             Assert.Equal(64 * 2 * 3, lVector.DataRegion.Length);
+            Assert.Equal(new DateTime(2020, 1, 2), lOpened.First<NotesArray>().HeadNotes.RevisionDate);
         }
 
         [Fact]

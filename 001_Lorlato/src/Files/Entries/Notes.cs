@@ -69,10 +69,10 @@ namespace Lorlato.Files.Entries
 
         /// <summary>
         /// Starts from an empty text and applies each field in order, so a later tuple for the same
-        /// field wins; aRevisionDate is not stored because "" chains to the current time.
+        /// field wins; the notes carry aRevisionDate.
         /// </summary>
         internal Notes(DateTime aRevisionDate, params Tuple<NotesField, string>[] aValues)
-            : this("")
+            : this("", aRevisionDate)
         {
             foreach (var item in aValues)
             {
