@@ -87,12 +87,12 @@ namespace Lorlato.Files.BlockVectors {
         }
 
         /// <summary>
-        /// Dividing the data length by block size times sampling frequency gives a duration, and it
-        /// throws when no data block is linked.
+        /// The block count times samples per block, divided by sampling frequency, gives a duration,
+        /// and it throws when no data block is linked.
         /// </summary>
         public double DataLength {
             get {
-                return (this.BlockVectorData.Length / (this.BlockSize * this.SamplingFrequency));
+                return (this.BlockVectorData.Length * (double)this.NumberOfSamplesPerBlock / (this.BlockSize * this.SamplingFrequency));
             }
         }
 
