@@ -80,10 +80,10 @@ namespace Lorlato.Files.BlockVectors
             switch (lHeader.DataType)
             {
                 case BlockVectorDataType.SpikeFile:
-                    return new DiscontinuousBlockVectorHeaderEntry(lHeader, DiscontinuousBlockVectorMetadata.Deserialize(lHeader, aTarget, (int)lHeader.Size), aSource, aStart);
+                    return new DiscontinuousBlockVectorHeaderEntry(lHeader, DiscontinuousBlockVectorMetadata.Deserialize(lHeader, aTarget, aOffset + (int)lHeader.Size), aSource, aStart);
                 case BlockVectorDataType.NamedContinuousData:
                 case BlockVectorDataType.ContinuousFile:
-                    return new ContinuousBlockVectorHeaderEntry(lHeader, ContinuousBlockVectorMetadata.Deserialize(lHeader, aTarget, (int)lHeader.Size), aSource, aStart);
+                    return new ContinuousBlockVectorHeaderEntry(lHeader, ContinuousBlockVectorMetadata.Deserialize(lHeader, aTarget, aOffset + (int)lHeader.Size), aSource, aStart);
                 default:
                     throw new NotSupportedException($"unknown data type: {lHeader.DataType}");
             }
