@@ -279,7 +279,7 @@ namespace Lorlato.Files.Electrodes.Plates
 			new ChannelMapping(new ElectrodePosition("B,6,1,1"), new ChannelId(2, 56)),
 			new ChannelMapping(new ElectrodePosition("B,6,1,1"), new ChannelId(2, 58)),
 			new ChannelMapping(new ElectrodePosition("A,6,1,1"), new ChannelId(2, 60)),
-			new ChannelMapping(new ElectrodePosition("A,6,1,1"), new ChannelId(2, 61)),
+			new ChannelMapping(new ElectrodePosition("A,6,1,1"), new ChannelId(2, 62)),
 
 			new ChannelMapping(new ElectrodePosition("A,7,1,1"), new ChannelId(3, 0)),
 			new ChannelMapping(new ElectrodePosition("A,7,1,1"), new ChannelId(3, 2)),
