@@ -52,13 +52,13 @@ namespace Lorlato.Files.Electrodes.Plates
             var _wellsGeometries = new Dictionary<WellCoordinates, WellGeometry>();
 
             // Vertical centre of each row, indexed by 0-based row on a 0.0045 step, falling as the
-            // row index grows. Row 0 gives (2.5) * 0.0045 = 0.01125, row 1 gives 0.00675, and row
-            // 15 gives -12.5 * 0.0045 = -0.05625.
-            double[] ypitches = Enumerable.Range(0, WellRows).Select(a => (-a + 2.5) * 0.0045).ToArray();
+            // row index grows. Row 0 gives (7.5) * 0.0045 = 0.03375, row 1 gives 0.02925, and row
+            // 15 gives -7.5 * 0.0045 = -0.03375.
+            double[] ypitches = Enumerable.Range(0, WellRows).Select(a => (-a + (WellRows - 1) / 2.0) * 0.0045).ToArray();
             // Horizontal centre of each column, indexed by 0-based column on the same 0.0045 step,
-            // rising with the index. Column 0 gives -3.5 * 0.0045 = -0.01575, column 3 gives
-            // -0.00225, and column 23 gives 19.5 * 0.0045 = 0.08775.
-            double[] xpitches = Enumerable.Range(0, WellCols).Select(a => (a - 3.5) * 0.0045).ToArray();
+            // rising with the index. Column 0 gives -11.5 * 0.0045 = -0.05175, column 3 gives
+            // -0.03825, and column 23 gives 11.5 * 0.0045 = 0.05175.
+            double[] xpitches = Enumerable.Range(0, WellCols).Select(a => (a - (WellCols - 1) / 2.0) * 0.0045).ToArray();
 
             // Rows run from 1, and the loop stops at WellRows (16), which fits comfortably in a
             // byte. The pitch arrays are 0-based, so lookups subtract 1.
@@ -72,7 +72,7 @@ namespace Lorlato.Files.Electrodes.Plates
                     // to its own well.
                     var wc = new WellCoordinates(row, col);
                     // The x value comes from the column and the y value from the row. For example,
-                    // well (1,1) sits at (-0.01575, 0.01125). The two fixed sizes are the same for
+                    // well (1,1) sits at (-0.05175, 0.03375). The two fixed sizes are the same for
                     // every well.
                     _wellsGeometries.Add(wc, new WellGeometry(wc, xpitches[col - 1], ypitches[row - 1], 0.0015, 0.00187, BuildElectrodeGeometrys(wc)));
                 }
