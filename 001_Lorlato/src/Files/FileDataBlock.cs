@@ -80,9 +80,8 @@ namespace Lorlato.Files
         /// <param name="aLength">The <see cref="Length" /> of this block.</param>  
         protected FileDataBlock(FileInfo aSourceFile, long aStart, long aLength)
         {
-            // The hash is fixed here and never recomputed. Without a source file it mixes the
-            // runtime type name, this object's identity hash and Length, so it differs per
-            // instance. With a source file it mixes the path, Start and Length.
+            // The hash is fixed here and never recomputed. It mixes the full path (empty when
+            // the source file is unknown), Start and Length, the same values Equals compares.
             mrSourceFile     = aSourceFile;
             // The full path is captured once, and Equals compares this string rather than the
             // FileInfo.
@@ -93,8 +92,7 @@ namespace Lorlato.Files
             //
             // pre-hash
             //
-            mrHashId = IsSourceFileUnknown ? GenerateHashCode( GetType().ToString(), base.GetHashCode(), Length)
-                     : GenerateHashCode(    SourceFile.ToString(), Start, Length);
+            mrHashId = GenerateHashCode(mrSourceFileName, Start, Length);
         }
         /// <summary>
         /// Takes a ready-made hash, so a key built from an existing block keeps that block's hash
