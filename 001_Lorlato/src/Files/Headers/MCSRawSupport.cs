@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Text;
+using System.Globalization;
 
 using Lorlato.Files.BlockVectors;
 using Lorlato.Files.Entries;
@@ -90,7 +91,7 @@ namespace Lorlato.Files.Headers
                     try
                     {
                         // A rate that cannot be parsed is left null, so the file is rejected.
-                        lRate = double.Parse(fLine.Replace(mcSampleRateTag, String.Empty).Trim());
+                        lRate = double.Parse(fLine.Replace(mcSampleRateTag, String.Empty).Trim(), CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -106,11 +107,11 @@ namespace Lorlato.Files.Headers
                         {
                             // The gain is stored in volts per AD step; for example 0.1 µV/AD
                             // becomes 1e-7.
-                            lGain = (double)(double.Parse(lConvText.Replace(mcMicroVoltPostfix, String.Empty).Trim()) * 1E-6);
+                            lGain = (double)(double.Parse(lConvText.Replace(mcMicroVoltPostfix, String.Empty).Trim(), CultureInfo.InvariantCulture) * 1E-6);
                         }
                         else if (lConvText.EndsWith(mcMilliVoltPostfix))
                         {
-                            lGain = (double)(double.Parse(lConvText.Replace(mcMilliVoltPostfix, String.Empty).Trim()) * 1E-3);
+                            lGain = (double)(double.Parse(lConvText.Replace(mcMilliVoltPostfix, String.Empty).Trim(), CultureInfo.InvariantCulture) * 1E-3);
                         }
                     }
                     catch
