@@ -33,6 +33,8 @@ namespace Lorlato.Files.SimpleFileAccess
         protected override unsafe double[,] LoadAll(long aStartSample, long aStopSample)
         {
             var _channelCount = (int)ChannelCount;
+            if (aStartSample < 0 || aStopSample < aStartSample || aStopSample * _channelCount * DataUnitSize > Accessor.Capacity)
+                throw new ArgumentOutOfRangeException(nameof(aStopSample));
             // Truncated to int because the result array and the row buffer are int-indexed.
             var _sampleCount = (int)(aStopSample - aStartSample);
             var _readOffset = aStartSample * ChannelCount * DataUnitSize;
