@@ -25,8 +25,8 @@ namespace Lorlato.Files.SimpleFileAccess
         }
 
         /// <summary>
-        /// Compares the data by element, but GetHashCode uses the array's reference hash, so two
-        /// equal spikes can still hash differently.
+        /// Compares the data by element, and GetHashCode hashes the elements too, so two
+        /// equal spikes hash alike.
         /// </summary>
         public override Boolean Equals(Object aOther)
         {
@@ -53,7 +53,7 @@ namespace Lorlato.Files.SimpleFileAccess
                 _result = (_result * 397) ^ (Int32)TriggerSampleOffset;
                 _result = (_result * 397) ^ StandardDeviation.GetHashCode();
                 _result = (_result * 397) ^ Threshold.GetHashCode();
-                _result = (_result * 397) ^ (Data.IsNotNull() ? Data.GetHashCode() : 0);
+                _result = (_result * 397) ^ (Data.IsNotNull() ? Data.Aggregate(0, (aHash, aValue) => (aHash * 397) ^ aValue.GetHashCode()) : 0);
                 return _result;
             }
         }
