@@ -60,10 +60,9 @@ namespace Lorlato.Files.Tagging {
     #region Size Members
 
     private static int SizeOfMembers(NeurofaceCalibrationData aCalibrations) {
-      // The +1 is the mode byte. The block it uses to size is the padding: mode at 0, data from 4.
-      // It only matches when GetSize adds its own alignment slack; otherwise the writer can run
-      // past LocalSize.
-      return (aCalibrations.GetSize() + 1 + 3) & ~3;
+      // Four bytes hold the mode byte and its padding: mode at 0, data from 4. The data size is
+      // then rounded up to a 4-byte boundary.
+      return 4 + ((aCalibrations.GetSize() + 3) & ~3);
     }
 
     #endregion
@@ -148,9 +147,8 @@ namespace Lorlato.Files.Tagging {
         var analogMode       = (sbyte) aTarget[iteratableOffset];
         iteratableOffset++;
         iteratableOffset = (iteratableOffset + 3) & ~3;
-        // Here remainingSize - iteratableOffset mixes a length with an absolute offset, so it only
-        // works as a length when aOffset is 0.
-        NeurofaceCalibrationData calibration = NeurofaceCalibrationData.Deserialize(aTarget, iteratableOffset, remainingSize - iteratableOffset);
+        // The remaining length excludes the bytes consumed since aOffset.
+        NeurofaceCalibrationData calibration = NeurofaceCalibrationData.Deserialize(aTarget, iteratableOffset, remainingSize - (iteratableOffset - aOffset));
         return new DeviceCalibrationTagEntry((AnalogMode)analogMode,
                                              calibration,
                                              aCreationDate,
