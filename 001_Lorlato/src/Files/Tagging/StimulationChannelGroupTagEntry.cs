@@ -103,9 +103,10 @@ namespace Lorlato.Files.Tagging
         // Skips the reserved field.
         lCurrent += 2;
         var lMappings = new List<NumberedChannelArray>();
+        var lEnd = aLength < 0 ? aTarget.Length : aOffset + aLength;
         // There is no count, so arrays are read while at least half of MinSize bytes remain up to
-        // the end of the buffer. aLength is not used, so any trailing data is read as arrays too.
-        while (aTarget.Length - lCurrent >= MinSize * 0.5)
+        // the end of the tag data, or of the buffer when no length is given.
+        while (lEnd - lCurrent >= MinSize * 0.5)
         {
           var lEntry = NumberedChannelArray.Deserialize(aTarget, lCurrent);
           lMappings.Add(lEntry);
