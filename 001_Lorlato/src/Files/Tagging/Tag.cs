@@ -96,7 +96,7 @@ namespace Lorlato.Files.Tagging {
 		}
 
 		public bool IsDeleted => this.Head.IsDeleted;
-		public bool IsReadOnly => !mrBackingFile.IsWritable;
+		public bool IsReadOnly => mrBackingFile.IsNotNull() && !mrBackingFile.IsWritable;
 		public DateTime LastModifiedDate => this.Head.CreationDate;
 
 		protected void OnModified(TagEntry aTag) {
