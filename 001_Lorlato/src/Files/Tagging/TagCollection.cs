@@ -298,8 +298,9 @@ namespace Lorlato.Files.Tagging
 
             public IEnumerator<Tag<tTag>> GetEnumerator()
             {
-                // Enumerates the dictionary without taking the lock.
-                return TagBag.Values.GetEnumerator();
+                // Enumerates a copy of the tags taken under the lock.
+                lock (SynchronizationObject)
+                    return TagBag.Values.ToList().GetEnumerator();
             }
 
             IEnumerator IEnumerable.GetEnumerator()
@@ -337,7 +338,7 @@ namespace Lorlato.Files.Tagging
                 }
             }
 
-            public void Clear()
+            public virtual void Clear()
             {
                 lock (SynchronizationObject)
                 {
@@ -393,19 +394,20 @@ namespace Lorlato.Files.Tagging
                     {
                         // Deleted tags are skipped; the sequence is evaluated lazily after the
                         // lock is released.
-                        return TagBag.Values.Where(aTag => !aTag.IsDeleted).Select(aTag => (tTag)aTag.Head);
+                        return this.Where(aTag => !aTag.IsDeleted).Select(aTag => (tTag)aTag.Head);
                     }
                 }
             }
 
             /// <summary>
-            /// Yields every revision of every tag, deleted ones included, without taking the lock.
+            /// Yields every revision of every tag, deleted ones included, from a copy of the tags
+            /// taken under the lock.
             /// </summary>
             public IEnumerable<TagEntry> AllEntries
             {
                 get
                 {
-                    foreach (var lTag in TagBag.Values)
+                    foreach (var lTag in this)
                         foreach (TagEntry eEntry in lTag)
                         {
                             var lEntry = (tTag)eEntry;
@@ -415,14 +417,14 @@ namespace Lorlato.Files.Tagging
             }
 
             /// <summary>
-            /// Every revision of every tag as stored records, deleted ones included, read without
-            /// the lock.
+            /// Every revision of every tag as stored records, deleted ones included, read from a
+            /// copy of the tags taken under the lock.
             /// </summary>
             internal IEnumerable<EntryRecord> AllEntryRecords
             {
                 get
                 {
-                    foreach (var lTag in TagBag.Values)
+                    foreach (var lTag in this)
                         foreach (TagEntry eEntry in lTag)
                         {
                             var lEntry = (tTag)eEntry;
@@ -588,6 +590,15 @@ namespace Lorlato.Files.Tagging
             /// Counts mapped keys, not tags, so deleted tags are not counted.
             /// </summary>
             public int Count => mrStringDictionary.Count;
+
+            public override void Clear()
+            {
+                lock (SynchronizationObject)
+                {
+                    base.Clear();
+                    mrStringDictionary.Clear();
+                }
+            }
         }
         #endregion
 
