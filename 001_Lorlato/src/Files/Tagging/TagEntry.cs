@@ -119,7 +119,7 @@ namespace Lorlato.Files.Tagging
           var fBadParse = false;
           try {
             if (fType != TagType.Deleted && msrDeserializers.TryGetValue(fType, out var fDeserializer))
-              fTag = fDeserializer(fType, fCreationDate, fTagGuid, fRevisionNumber, aTarget, i, aByteSize - i, aSource, aStart);
+              fTag = fDeserializer(fType, fCreationDate, fTagGuid, fRevisionNumber, aTarget, i, aByteSize - mcMinSize, aSource, aStart);
           }
           catch (Exception e) {
             aFileProblems.Add(new FileLoadWarning(aSource, false, "Unable to parse TagType {0} correctly: {1}", fType, e));
