@@ -123,10 +123,9 @@ namespace Lorlato.Files.Tagging
       if (fFilteredIds.Length > fOriginalIds.Length)
         throw new ArgumentException(@"The collection of filtered mappings should be less that the original one", nameof(aFilteredMappings));
 
-      // Rows are kept by position, in the original channel order, not in the order of
-      // aFilteredMappings. Ids that do not match any channel make the row count differ, and the
-      // constructor then throws.
-      var filteredMatrix = mrInternalStorage.Where((a, aI) => fFilteredIds.Contains(fOriginalIds[aI])).ToArray();
+      // Rows are taken in the order of aFilteredMappings. Ids that do not match any channel make
+      // the row count differ, and the constructor then throws.
+      var filteredMatrix = fFilteredIds.Select(a => Array.IndexOf(fOriginalIds, a)).Where(aI => aI >= 0).Select(aI => mrInternalStorage[aI]).ToArray();
       var filteredChannels = new BasicChannelArray(Channels.PlateType, aFilteredMappings);
       return new ViabilityImpedanceTagEntry(filteredMatrix, filteredChannels, Frequencies, MeasurementDateTime, TagGuid);
     }
