@@ -26,7 +26,7 @@ namespace Lorlato.NaCl.Channels
                 throw new ArgumentOutOfRangeException();
             }
 
-            if ((aChannel > ArtichokeChannelMaximum) && (Broadcast != aChannel)) {
+            if ((aChannel >= ArtichokeChannelMaximum) && (Broadcast != aChannel)) {
                 throw new ArgumentOutOfRangeException();
             }
 
