@@ -138,7 +138,7 @@ namespace Lorlato.NaCl.Electrodes
 			// Zero well parts are written as "*". Electrode parts are written as characters either
 			// way.
 			lStringMaker.Append(WellRow == 0 ? "*,": $"{WellRowCharacter},");
-			lStringMaker.Append(WellColumn == 0 ? "*,": $"{WellColumn:x},");
+			lStringMaker.Append(WellColumn == 0 ? "*,": $"{WellColumn},");
 			lStringMaker.Append($"{ElectrodeColumnChar},");
 			lStringMaker.Append($"{ElectrodeRowChar}");
 
