@@ -37,6 +37,7 @@ namespace Lorlato.NaCl.Electrodes.Plates
                     // Every well reuses the single-well electrode layout, so the electrode offsets
                     // inside each well match LinearSingleWell64.
                     wells.Add(wellCoordinates, new WellGeometry(wellCoordinates, 0.001 * w, 0, Double.NaN, Double.NaN, LinearSingleWell64.BuildElectrodeGeometrys(wellCoordinates)));
+                    w++;
                 }
             }
             return new PlateDimensions((UInt16)WellCols, (UInt16)WellRows, (UInt16)ElecRows, (UInt16)ElecCols, new ReadOnlyDictionary<WellCoordinates, WellGeometry>(wells));
