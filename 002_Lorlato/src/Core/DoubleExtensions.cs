@@ -49,9 +49,9 @@ namespace Lorlato.Core
             if (aValue.AlmostEquals(0d, double.Epsilon))
             { return "0"; }
             // With aPrecision 3 the format is ".###". So 1.23456 gives "1.235", 12.0 gives "12"
-            // and 0.5 gives ".5" with no leading zero. The decimal separator follows the current
-            // culture.
-            return aValue.ToString("." + new string('#', aPrecision));
+            // and 0.5 gives ".5" with no leading zero. The decimal separator is always a period,
+            // whatever the current culture.
+            return aValue.ToString("." + new string('#', aPrecision), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
