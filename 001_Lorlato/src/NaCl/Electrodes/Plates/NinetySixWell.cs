@@ -395,8 +395,8 @@ namespace Lorlato.NaCl.Electrodes.Plates
                         new ChannelMapping( new ElectrodePosition("C,6,1,3"), new ChannelId( 2, (byte)58 ) ),
                         new ChannelMapping( new ElectrodePosition("C,6,2,3"), new ChannelId( 2, (byte)59 ) ),
                         new ChannelMapping( new ElectrodePosition("A,6,3,3"), new ChannelId( 2, (byte)60 ) ),
-                        new ChannelMapping( new ElectrodePosition("C,6,3,3"), new ChannelId( 2, (byte)61 ) ),
-                        new ChannelMapping( new ElectrodePosition("A,6,2,2"), new ChannelId( 2, (byte)62 ) ),
+                        new ChannelMapping( new ElectrodePosition("A,6,2,2"), new ChannelId( 2, (byte)61 ) ),
+                        new ChannelMapping( new ElectrodePosition("C,6,3,3"), new ChannelId( 2, (byte)62 ) ),
                         new ChannelMapping( new ElectrodePosition("C,6,2,2"), new ChannelId( 2, (byte)63 ) ),
                         // Redop Box 4
                         new ChannelMapping( new ElectrodePosition("A,7,1,3"), new ChannelId( 3, (byte)0 ) ),
