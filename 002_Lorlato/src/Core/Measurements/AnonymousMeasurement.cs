@@ -130,7 +130,7 @@ namespace Lorlato.Core.Measurements
         /// </summary>
         /// <returns>System.String.</returns>
         public override string ToString()
-        { return ToString("G15", null); }
+        { return ToString("G15", System.Globalization.CultureInfo.InvariantCulture); }
 
         /// <summary>
         /// Creates a new object that is a copy of the current instance.
@@ -205,7 +205,7 @@ namespace Lorlato.Core.Measurements
         /// </summary>
         /// <returns>System.String.</returns>
         public string ToStringPersistent()
-        { return ToString("R"); }
+        { return ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
 
         /// <summary>
         /// Serializes the object into well-ordered byte stream for processing through interfaces.

@@ -166,7 +166,7 @@ namespace Lorlato.Core.Measurements
 			if (lDecimalGroup.Success && lDecimalGroup.Length > 1)
 			{
 				double lDecimal;
-				lSuccess = double.TryParse(lDecimalGroup.Value, out lDecimal);
+				lSuccess = double.TryParse(lDecimalGroup.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out lDecimal);
 				lValue += lDecimal;
 			}
 
@@ -180,7 +180,7 @@ namespace Lorlato.Core.Measurements
 			if (lColonGroup.Success && lDenomDecimalGroup.Success && lDenomDecimalGroup.Length > 1)
 			{
 				double lDecimal;
-				lSuccess = double.TryParse(lDenomDecimalGroup.Value, out lDecimal);
+				lSuccess = double.TryParse(lDenomDecimalGroup.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out lDecimal);
 				lDenom += lDecimal;
 			}
 

@@ -151,7 +151,7 @@ namespace Lorlato.Core.Measurements
       public string ToStringPersistent()
       {
          // "R" is the round-trip format, so the text parses back to the same doubles.
-         return ToString("R");
+         return ToString("R", System.Globalization.CultureInfo.InvariantCulture);
       }
 
       byte[] IMeasurement.Serialize()
