@@ -21,6 +21,20 @@ namespace Lorlato.Tests
         }
 
         [Fact]
+        public void ParsesAndPersistsWithAPeriodOnACommaDecimalMachine()
+        {
+            var lCulture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var lParsed = Measurement.Parse("2.5 kV");
+                Assert.Equal(2500, lParsed.BaseValue, 9);
+                Assert.Equal("2.5 kV", lParsed.ToStringPersistent());
+            }
+            finally { CultureInfo.CurrentCulture = lCulture; }
+        }
+
+        [Fact]
         public void ABareNumberTakesTheDefaultPrefix()
         {
             Assert.Equal(0.005, Measurement.Parse("5", SiUnitPrefix.Milli).BaseValue, 12);

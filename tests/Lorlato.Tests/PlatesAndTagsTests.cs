@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorlato.Files;
 using Lorlato.Files.Tagging;
+using Lorlato.NaCl.Channels;
 using Lorlato.NaCl.Electrodes;
 using Lorlato.NaCl.Hardware.Neurofaces;
 using Lorlato.NaCl.Leds;
@@ -25,6 +26,15 @@ namespace Lorlato.Tests
             Assert.Equal(aWells, lDimensions.WellRows * lDimensions.WellColumns);
             Assert.Equal(aWells, lDimensions.Wells.Count());
             Assert.Equal(aChannels, aType.GetMappingArray().Select(a => a.ElectrodePosition).Distinct().Count());
+        }
+
+        [Fact]
+        public void TwentyFourWellGroupTwoIsWiredLikeGroupZero()
+        {
+            var lMappings = PlateType.TwentyFourWell.GetMappingArray();
+            ElectrodeCoordinates ElectrodeOf(byte aGroup, byte aChannel) => lMappings.Single(a => a.ChannelID == new ChannelId(aGroup, aChannel)).ElectrodePosition.Electrode;
+            for (byte lChannel = 0; lChannel < ChannelId.ArtichokeChannelMaximum; lChannel++)
+                Assert.Equal(ElectrodeOf(0, lChannel), ElectrodeOf(2, lChannel));
         }
 
         [Theory]
@@ -76,6 +86,9 @@ namespace Lorlato.Tests
             yield return new object[] { new DoseTagEntry("dose", new[] { Tuple.Create(new WellCoordinates('B', 2), new WellCoordinates('A', 1)) }, 1000, 6, 0, Guid.NewGuid(), 0) };
             yield return new object[] { new DataLossEventTagEntry(InterpolationMode.Linear, "lost", 1000, 7, 3, Guid.NewGuid(), 0) };
             yield return new object[] { new StimulationEventTagEntry(Guid.NewGuid(), Guid.NewGuid(), 3, 4, 1000, 8, 2, Guid.NewGuid()) };
+            var lCalibrations = new short[1, NeurofaceCalibrationData.MaestroChannelCount];
+            for (var i = 0; i < 8; i++) lCalibrations[0, i] = 42;
+            yield return new object[] { new DeviceCalibrationTagEntry(AnalogMode.NeuralSpikes, new NeurofaceCalibrationData(new DateTime(2024, 5, 6), new[] { AnalogMode.NeuralSpikes }, 2.5f, lCalibrations)) };
         }
 
         [Theory]

@@ -35,11 +35,12 @@ namespace Lorlato.Tests
         }
 
         [Fact]
-        public void UnknownChannelInSelectionThrows()
+        public void UnknownChannelOrTimePastTheEndThrows()
         {
             using var lFile = new SimpleAxisFile(TestFiles.WriteRecording());
             Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() =>
                 lFile.RawVoltageData.LoadData(new[] { new ElectrodePosition(new WellCoordinates('D', 6), 4, 4) }));
+            Assert.Throws<System.ArgumentOutOfRangeException>(() => lFile.RawVoltageData.LoadData(0, 2 * lFile.RawVoltageData.FileDuration));
         }
 
         [Fact]
