@@ -107,11 +107,11 @@ namespace Lorlato.Files.Headers
                         {
                             // The gain is stored in volts per AD step; for example 0.1 µV/AD
                             // becomes 1e-7.
-                            lGain = (double)(double.Parse(lConvText.Replace(mcMicroVoltPostfix, String.Empty).Trim(), CultureInfo.InvariantCulture) * 1E-6);
+                            lGain = double.Parse(lConvText.Replace(mcMicroVoltPostfix, String.Empty).Trim(), CultureInfo.InvariantCulture) * 1E-6;
                         }
                         else if (lConvText.EndsWith(mcMilliVoltPostfix))
                         {
-                            lGain = (double)(double.Parse(lConvText.Replace(mcMilliVoltPostfix, String.Empty).Trim(), CultureInfo.InvariantCulture) * 1E-3);
+                            lGain = double.Parse(lConvText.Replace(mcMilliVoltPostfix, String.Empty).Trim(), CultureInfo.InvariantCulture) * 1E-3;
                         }
                     }
                     catch
