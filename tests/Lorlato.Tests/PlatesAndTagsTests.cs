@@ -25,6 +25,7 @@ namespace Lorlato.Tests
             Assert.Equal(aChannels, aType.GetMappingArray().Length);
             Assert.Equal(aWells, lDimensions.WellRows * lDimensions.WellColumns);
             Assert.Equal(aWells, lDimensions.Wells.Count());
+            Assert.Equal(aWells, lDimensions.Wells.Select(a => (a.XPosition, a.YPosition)).Distinct().Count());
             Assert.Equal(aChannels, aType.GetMappingArray().Select(a => a.ElectrodePosition).Distinct().Count());
         }
 

@@ -74,6 +74,7 @@ namespace Lorlato.Files.Electrodes.Plates
             aSubstrateRadius: double.NaN,
             aWellRadius: double.NaN,
             Lorlato.NaCl.Electrodes.Plates.LinearSingleWell64.BuildElectrodeGeometrys(wellCoordinates)));
+          wellIndex++;
         }
       }
 
