@@ -57,6 +57,13 @@ namespace Lorlato.Tests
         }
 
         [Fact]
+        public void ParsesACallersSpecialUnitInBaseUnits()
+        {
+            Assert.True(Measurement.TryParse("2 statV", out Volts lParsed));
+            Assert.Equal(600, lParsed.AsVolts, 9);
+        }
+
+        [Fact]
         public void RefusesInvalidInput()
         {
             Assert.False(Measurement.TryParse("not a number", out IAnonymousMeasurement _));
@@ -85,6 +92,7 @@ namespace Lorlato.Tests
 
         /// <summary>A caller's measurement type, built the way Measurement's reflection expects.</summary>
         [SIUnit("Volts", "Volts", "V", typeof(double))]
+        [SpecialUnit("statV", 300)]
         private struct Volts : IMeasurement
         {
             public static Volts InVolts(double aValue) => new Volts { AsVolts = aValue };

@@ -385,7 +385,7 @@ namespace Lorlato.Core.Measurements
 					if (lSpecialUnit.AllowSiPrefix || lGeneralForm.OriginalUnitPrefix.Exponent == 0)
 					{
 						aMeasurement =
-							MeasurementTypeInformation<tMeasurement>.Construct(lGeneralForm.BaseValue / lSpecialUnit.Conversion);
+							MeasurementTypeInformation<tMeasurement>.Construct(lGeneralForm.BaseValue * lSpecialUnit.Conversion);
 						return true;
 					}
 				}
