@@ -52,6 +52,11 @@ namespace Lorlato.Tests
             Assert.True(mrControl.IsMaestroPlateHolderOpen());
             mrControl.SetKeepDoorOpen(true);
             Assert.True(mrControl.IsKeepDoorOpenSet());
+            // The door reaches open only after 700 ms, and -1 waits for it however long it takes.
+            var lWatch = System.Diagnostics.Stopwatch.StartNew();
+            var lMove = System.Threading.Tasks.Task.Run(() => { while (lWatch.ElapsedMilliseconds < 700) mrStandIn.State.Door = MaestroState.Closed; mrStandIn.State.Door = MaestroState.Open; });
+            Assert.True(mrControl.OpenMaestroDoor(-1));
+            lMove.Wait();
         }
 
         [Fact]

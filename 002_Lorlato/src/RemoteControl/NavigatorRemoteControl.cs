@@ -127,12 +127,11 @@ namespace Lorlato.RemoteControl
 
             var doorTimer = System.Diagnostics.Stopwatch.StartNew();
             // The loop always reads the status at least once, so it returns true at once if the
-            // hardware already reports the target state. A timeout of -1 never ends the wait,
-            // because ElapsedMilliseconds is never below zero and so never reaches -1. A timeout
-            // of 0 still sends the command and checks once before giving up.
+            // hardware already reports the target state. A timeout of -1 never ends the wait. A
+            // timeout of 0 still sends the command and checks once before giving up.
             while ( GetMaestroOpenStatus( aResourceUrl ).MaestroState != doorStatus.MaestroState )
             {
-                if ( doorTimer.ElapsedMilliseconds >= aTimeoutMs )
+                if ( aTimeoutMs != -1 && doorTimer.ElapsedMilliseconds >= aTimeoutMs )
                 {
                     return false;
                 }
