@@ -191,6 +191,7 @@ namespace Lorlato.Tests
         public void WellInfoAndNotes()
         {
             Assert.Throws<ArgumentException>(() => mrControl.GetWellInfo("B5", out _, out _, out _, out _, out _));
+            Assert.Throws<ArgumentException>(() => mrControl.AppendToWellNotes("B5", "n0"));
             mrControl.SetWellInfo("B5", "drug", "n1", "#FF0000", true, false);
             mrControl.AppendToWellNotes("B5", "n2", true);
             mrControl.GetWellInfo("B5", out var lTreatment, out var lNotes, out var lColor, out var lControl, out var lActive);

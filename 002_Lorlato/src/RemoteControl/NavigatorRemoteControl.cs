@@ -685,9 +685,9 @@ namespace Lorlato.RemoteControl
         {
 
             // This is a read-modify-write done in two requests with no lock. A change made to the
-            // same well between the GET and the PUT is overwritten. If the well location has no
-            // tag, GetWellTag returns null and the access on the next line fails.
-            var currentTag = GetWellTag( wellLocation );
+            // same well between the GET and the PUT is overwritten. A well location with no tag
+            // is reported as an invalid location, as GetWellInfo does.
+            var currentTag = GetWellTag( wellLocation ) ?? throw new ArgumentException( $"Invalid well location: {wellLocation}" , nameof(wellLocation) );
 
             // With addNewLine the separator is Environment.NewLine of the client machine. With
             // empty notes and addNewLine set, the result starts with a line break.
