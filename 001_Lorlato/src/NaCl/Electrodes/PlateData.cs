@@ -72,7 +72,7 @@ namespace Lorlato.NaCl.Electrodes
         {
             if (MappingType == MappingType.Logical)
             {
-                // A virtual plate with no type gets an empty name, and so an empty marketing name
+                // A logical plate with no type gets an empty name, and so an empty marketing name
                 // as well.
                 if (aType == PlateType.Empty) { return string.Empty; }
                 if (PlateAvailability.HasFlag(PlateAvailability.MaestroPro)) { return "Smart Plate - Pro"; }
